@@ -1,0 +1,5 @@
+public class RewardItemInfo
+{
+	public int itemID;
+	public ERewardItemType itemType;
+}

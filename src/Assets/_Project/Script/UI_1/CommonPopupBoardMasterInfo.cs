@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class CommonPopupBoardMasterInfo : MonoBehaviour 
+{
+	void Start()
+	{
+
+	}
+
+	void Update()
+	{
+
+	}
+
+	void OnEnable()
+	{
+
+	}
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class CommonPopupChampionShipUnlock : CommonPopupSubBase 
+{
+	void Start()
+	{
+
+	}
+
+	void Update()
+	{
+
+	}
+
+	void OnEnable()
+	{
+
+	}
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class CommonPopupShopUnlock : CommonPopupSubBase 
+{
+	void Start()
+	{
+
+	}
+
+	void Update()
+	{
+
+	}
+
+	void OnEnable()
+	{
+
+	}
+}
