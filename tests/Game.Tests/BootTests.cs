@@ -1,0 +1,34 @@
+using UnityEngine;
+using Xunit;
+
+public class BootTests : GameTest
+{
+    [Fact]
+    public void FirstStartMakesDefaultsAndNextStartLoadsThem()
+    {
+        DataManager data = DataManager.GetInstance();
+        MyInventory inventory = data.GetMyInventory();
+        Assert.Equal(0, inventory.GetEquippedBoard()._ID);
+        Assert.Equal(1, inventory.GetEquippedCharacter()._ID);
+        Assert.Equal(0, inventory.GetEquippedTail()._ItemID);
+        Assert.Equal("badge_type_0", inventory.GetEquippedBadge()._SkuName);
+        int coupons = data.GetUserCsvDataManager().GetUserCsvDataPlayTimes().GetPlayCouponNum();
+        Assert.True(coupons > 0);
+        Assert.Equal(coupons, data.GetPlayerData().GetGameStatusData().GetPlayCouponNum());
+        Assert.True(System.IO.File.Exists(Dir + "/Data/PlayerStatus.dat"));
+
+        inventory.AddNewBoard(3);
+        inventory.EquipBoard(3);
+        inventory.SaveBoardData();
+        data.GetPlayerData().GetStatusData().SetBestScore(1234);
+        data.GetPlayerData().SaveAllStatus();
+
+        DataManager.ResetInstance();
+        DataManager again = DataManager.GetInstance();
+        Assert.NotSame(data, again);
+        Assert.Equal(3, again.GetMyInventory().GetEquippedBoard()._ID);
+        Assert.Equal(2, again.GetMyInventory().GetBoardNum());
+        Assert.Equal(1234, again.GetPlayerData().GetStatusData().GetBestScore());
+        Assert.Equal("STARTER", again.GetBoardTitle());
+    }
+}
