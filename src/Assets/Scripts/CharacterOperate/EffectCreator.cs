@@ -3,6 +3,7 @@ using UnityEngine;
 // base of the board effectors: effects made as children, and their sound
 public class EffectCreator : MonoBehaviour {
 	private AudioSource _AudioSource;
+	private float _AudioEndTime;
 
 	protected ParticleSystem CreateEffect(GameObject effectType) {
 		if (null == effectType) {
@@ -27,8 +28,9 @@ public class EffectCreator : MonoBehaviour {
 		}
 	}
 
+	// not again while the last one still plays
 	protected void PlayAudio(AudioClip clip) {
-		if (null == clip || !DataManager.GetInstance().GetLocalGameData().IsEffectOn()) {
+		if (null == clip || Time.time < _AudioEndTime || !DataManager.GetInstance().GetLocalGameData().IsEffectOn()) {
 			return;
 		}
 
@@ -39,10 +41,7 @@ public class EffectCreator : MonoBehaviour {
 			}
 		}
 
-		if (_AudioSource.isPlaying && _AudioSource.clip == clip) {
-			return;
-		}
-		_AudioSource.clip = clip;
-		_AudioSource.Play();
+		_AudioEndTime = Time.time + clip.length;
+		_AudioSource.PlayOneShot(clip);
 	}
 }
