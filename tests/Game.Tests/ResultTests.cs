@@ -78,7 +78,7 @@ public class ResultTests : GameTest
         Find<CommonPopupPanel>("CommonPopupPanel").AddMessage("hello", EMessageType.MESSAGE_COMMON);
         Run("wait 1.1");
         Assert.Equal(2000, Status.GetBestScore());
-        Assert.Empty(AudioSource.Played.FindAll(n => n == "obtained_best_score"));
+        Assert.DoesNotContain("obtained_best_score", AudioSource.Played);
         Assert.Equal("hello", Find<UILabel>("CommonPopup/Message").text);
         Assert.Equal("0", Find<UILabel>("StandardResultPanel/Score").text);
 
