@@ -65,6 +65,7 @@ namespace UnityEngine
 
         public static void LoadScene(string name)
         {
+            _pendingScene = null;
             foreach (GameObject go in _all.ToList())
                 if (go.transform.parent == null && !go._keepOnLoad) DestroyNow(go);
             _invokes.RemoveAll(i => i.owner._destroyed);
