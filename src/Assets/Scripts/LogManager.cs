@@ -24,7 +24,7 @@ public class LogManager : MonoBehaviour
         return _instance;
     }
 
-    private string url = "http://203.0.113.10//project_w001/log/";
+    private string url = System.Environment.GetEnvironmentVariable("SNOWBOARD_LOG_URL") ?? "http://203.0.113.10//project_w001/log/";
     
     // Use this for initialization
     void Awake()
