@@ -152,6 +152,7 @@ public class LobbyTests : GameTest
         popup.SetAdditionalData("30");
         popup.AddMessage("rubies", EMessageType.MESSAGE_SHOW_RUBY_OBTAINED);
         popup.AddMessage("", EMessageType.MESSAGE_LV_UP);
+        popup.AddMessage("", EMessageType.MESSAGE_BOARD_MASTER);
         UIButton ok = Find<UIButton>("OkButton"), cancel = Find<UIButton>("CancelButton");
         Assert.True(ok.isEnabled && !cancel.isEnabled);
         Run("click OkButton");
@@ -168,6 +169,9 @@ public class LobbyTests : GameTest
         Assert.Equal((Data.GetPlayerData().GetStatusData().GetLevel() + 1).ToString(), Text("Levelup/Level"));
         Assert.True(Shown("Levelup/Info"));
         Run("click Levelup/CloseButton");
+        Assert.Equal("ROOKIE", Text("BoardMaster/BoardName"));
+        Assert.True(Shown("BoardMaster/Effect") && !Shown("BoardMaster/Info"));
+        Run("click BoardMaster/CloseButton");
         Assert.False(popup.IsShowing());
     }
 
