@@ -7,7 +7,8 @@ using Xunit;
 /* the parts no scene starts: play logs, sound, dispensers, tables, user-info popup, called as the game's scripts would */
 public class PartsTests : GameTest
 {
-    public PartsTests() { Debug.History.Clear(); }
+    /* in the Title, where no scene load is pending to destroy LogManager's object */
+    public PartsTests() { Engine.Run(2.1f); Debug.History.Clear(); }
 
     public override void Dispose()
     {
