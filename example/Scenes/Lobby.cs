@@ -75,8 +75,14 @@ public static partial class Scenes
             Kit.Label(toggle.gameObject, "Label", new[] { "FRIENDS", "WORLD", "WEEKLY" }[i]);
         }
 
-        GameObject popupGo = Kit.Go("CommonPopup", root, "CommonPopup");
-        CommonPopupPanel popup = lobby._CommonPopup = popupGo.AddComponent<CommonPopupPanel>();
+        lobby._CommonPopup = CommonPopup(root);
+    }
+
+    /* the common popup: its back and a sub-panel per message type */
+    private static CommonPopupPanel CommonPopup(GameObject parent)
+    {
+        GameObject popupGo = Kit.Go("CommonPopup", parent, "CommonPopup");
+        CommonPopupPanel popup = popupGo.AddComponent<CommonPopupPanel>();
         popup._Popup = Kit.Go("Popup", popupGo, null, false);
         Kit.Sprite(popup._Popup, "Back", "popup_back");
         CommonPopupJustMessage message = LobbySub<CommonPopupJustMessage>(popup, "JustMessage");
@@ -114,6 +120,7 @@ public static partial class Scenes
         ruby._RubyObtainedNum = Kit.Label(ruby.gameObject, "RubyNum");
         popup._ShopUnlockPopup = LobbySub<CommonPopupShopUnlock>(popup, "ShopUnlock").gameObject;
         popup._ChampionShipPopup = LobbySub<CommonPopupChampionShipUnlock>(popup, "ChampionShipUnlock").gameObject;
+        return popup;
     }
 
     private static UIButton LobbyButton(GameObject parent, string name, MonoBehaviour target, string method, string text)

@@ -75,15 +75,15 @@ public class ResultTests : GameTest
         EndGame(1500, false);
         Data.ChangeScene("Result");
         Engine.Frame();
-        Find<CommonPopupPanel>("CommonPopupPanel").AddMessage("hello", EMessageType.MESSAGE_COMMON);
+        Find<CommonPopupPanel>("CommonPopup").AddMessage("hello", EMessageType.MESSAGE_COMMON);
         Run("wait 1.1");
         Assert.Equal(2000, Status.GetBestScore());
         Assert.DoesNotContain("obtained_best_score", AudioSource.Played);
-        Assert.Equal("hello", Find<UILabel>("CommonPopup/Message").text);
+        Assert.Equal("hello", Find<UILabel>("JustMessage/Message").text);
         Assert.Equal("0", Find<UILabel>("StandardResultPanel/Score").text);
 
         Run("click OkButton", "wait 1.1");
-        Assert.Null(GameObject.Find("CommonPopupPanel/Popup"));
+        Assert.Null(GameObject.Find("CommonPopup/Popup"));
         Assert.Equal("1500", Find<UILabel>("StandardResultPanel/Score").text);
         Assert.Equal("2000", Find<UILabel>("StandardResultPanel/BestScore").text);
     }
