@@ -18,8 +18,8 @@ public static class Host
         if (!_registered)
         {
             _registered = true;
-            foreach (MethodInfo m in typeof(Prefabs).GetMethods(BindingFlags.Public | BindingFlags.Static)) Engine.Build(() => m.Invoke(null, null));
-            foreach (MethodInfo m in typeof(Scenes).GetMethods(BindingFlags.Public | BindingFlags.Static))
+            foreach (MethodInfo m in typeof(Prefabs).GetMethods(BindingFlags.Public | BindingFlags.Static).Where(m => m.GetParameters().Length == 0)) Engine.Build(() => m.Invoke(null, null));
+            foreach (MethodInfo m in typeof(Scenes).GetMethods(BindingFlags.Public | BindingFlags.Static).Where(m => m.GetParameters().Length == 0))
                 Engine.RegisterScene(m.Name, (Action)Delegate.CreateDelegate(typeof(Action), m));
         }
         Engine.LoadScene("Warning");
