@@ -142,7 +142,7 @@ public static partial class Scenes
         GameObject set = Kit.Child<JumpTriggerSet>(center, "JumpTriggerSet" + side, s => s._Side = side).gameObject;
         set.transform.localPosition = new Vector3((int)side * 12, 0, 0);
         RideTrigger(Kit.Child<JumpTrigger>(set, "JumpTrigger").gameObject, new Vector3(-(int)side * 3, -2.3f, 0), new Vector3(8, 4, 20));
-        float[] floors = { 0, 4.5f, 7, 12 };
+        float[] floors = { 0, 6, 9, 14 };
         for (int i = 0; i < 3; ++i)
         {
             GameObject boundary = Kit.Child<JumpTriggerBoundary>(set, "Boundary" + (i + 1), b => b._Level = eJumpLevel.LEVEL1 + i).gameObject;

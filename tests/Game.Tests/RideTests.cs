@@ -196,11 +196,16 @@ public class RideTests : GameTest
     }
 
     [Fact]
-    public void AStylishKeyWithSpaceAsADownJumpLandsGrindsTheLip()
+    public void AGreatJumpScoresTheGradeBonusAndAStylishKeyWithSpaceAsItLandsGrindsTheLip()
     {
+        MyInventory inventory = DataManager.GetInstance().GetMyInventory();
+        inventory.AddNewBoard(2);
+        inventory.EquipBoard(2);
         StartRide();
+        int keys = NextCommand().GetKeyNum();
         PlayCommand(1.01f);
         Until(() => Rider.IsJumpingDown() && !Rider.IsInAir());
+        Assert.Equal(400 * keys, Rider.GetPlayerInfoSystem().GetTotalScore());
         Input.Press(KeyCode.LeftArrow);
         Input.Press(KeyCode.Space);
         Engine.Frame();

@@ -275,6 +275,7 @@ public class PlayerControl : MonoBehaviour
 		_EffectSoundPlayer.Init();
 
 		UpdateUserGameData();
+		InitScore();
 
 		Invoke( "PlaySpectatorsSound", 2.0f );
     }
