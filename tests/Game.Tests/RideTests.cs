@@ -164,14 +164,14 @@ public class RideTests : GameTest
         Until(() => Text("SpeechBubble/Label") == "Try again!");
 
         Load("MainGame");
-        Run(NextCommand()._KeyList.Select(Key).ToArray());
+        Run(NextCommand()._KeyList.Select(k => k == ECommandKeyType.K_1 ? "click LeftKey" : "click RightKey").ToArray());
         Run("wait 0.1");
         Assert.Equal("Push JUMP when the circles overlap!", Text("SpeechBubble/Label"));
         Assert.True(Shown("SpeechBubble/JumpFinger") && !Shown("SpeechBubble/LeftFinger") && Rider.IsPaused());
         Run("wait 1");
         Assert.False(Rider.IsPaused());
         Until(() => Find<CommandTimingIndicator>("Indicator").GetCircleScale() <= 1.01f);
-        Run("key Space");
+        Run("click JumpButton");
         Until(() => Rider.IsJumpingUp());
         Assert.Equal("Well done! Now it is time to start.", Text("SpeechBubble/Label"));
     }
