@@ -8,6 +8,7 @@ public static partial class Scenes
     public static void MainGame()
     {
         GameObject ui = Common();
+        GameObject Mark(GameObject parent, string name) { return Kit.Sprite(parent, name, name.ToLower()).gameObject; }
         Camera uiCamera = ui.transform.FindChild("Camera").GetComponent<Camera>();
         GameObject mainCamera = Kit.Go("Main Camera", null, "MainCamera");
         mainCamera.transform.position = new Vector3(-12, 4, -8);
@@ -37,16 +38,16 @@ public static partial class Scenes
         standard.MasterIconSprite = Kit.Sprite(standard.gameObject, "MasterIcon", "icon_master");
         standard.CurrentTry = Kit.Label(standard.gameObject, "CurrentTry");
         menu._StandardMenu = standard.gameObject;
-        menu._Ready = Kit.Sprite(menu.gameObject, "Ready", "ready").gameObject;
-        menu._Start = Kit.Sprite(menu.gameObject, "Start", "start").gameObject;
+        menu._Ready = Mark(menu.gameObject, "Ready");
+        menu._Start = Mark(menu.gameObject, "Start");
         menu.Finish = Kit.Go("Finish", menu.gameObject);
-        menu.FinishSuccess = Kit.Sprite(menu.Finish, "FinishSuccess", "finish_success").gameObject;
-        menu.FinishFail = Kit.Sprite(menu.Finish, "FinishFail", "finish_fail").gameObject;
+        menu.FinishSuccess = Mark(menu.Finish, "FinishSuccess");
+        menu.FinishFail = Mark(menu.Finish, "FinishFail");
         InGameSpeechBubble bubble = inGame._SpeechBubble = Kit.Child<InGameSpeechBubble>(inGame.gameObject, "SpeechBubble");
         bubble._Label = Kit.Label(bubble.gameObject, "Label");
-        bubble._Finger1 = Kit.Sprite(bubble.gameObject, "RightFinger", "finger").gameObject;
-        bubble._Finger2 = Kit.Sprite(bubble.gameObject, "LeftFinger", "finger").gameObject;
-        bubble._Finger3 = Kit.Sprite(bubble.gameObject, "JumpFinger", "finger").gameObject;
+        bubble._Finger1 = Mark(bubble.gameObject, "RightFinger");
+        bubble._Finger2 = Mark(bubble.gameObject, "LeftFinger");
+        bubble._Finger3 = Mark(bubble.gameObject, "JumpFinger");
         TutorialUI tutorial = Kit.Child<TutorialUI>(inGame.gameObject, "TutorialUI");
         foreach (FieldInfo f in typeof(TutorialUI).GetFields())
             if (f.FieldType == typeof(GameObject)) f.SetValue(tutorial, Kit.Go(f.Name.Substring(9), tutorial.gameObject));
@@ -60,8 +61,8 @@ public static partial class Scenes
         manager._ObtainedScoreTitle = Kit.Label(manager.AddScoreInfoObject, "Title");
         manager._ObtainedScore = Kit.Label(manager.AddScoreInfoObject, "Score");
         manager._BoosterSlider = Kit.Child<UISlider>(manager.gameObject, "BoosterSlider").gameObject;
-        manager._BoosterIcon = Kit.Sprite(manager.gameObject, "BoosterIcon", "booster").gameObject;
-        manager._TrickSprite = Kit.Sprite(manager.gameObject, "Trick", "trick").gameObject;
+        manager._BoosterIcon = Mark(manager.gameObject, "BoosterIcon");
+        manager._TrickSprite = Mark(manager.gameObject, "Trick");
 
         CommandViewer viewer = Kit.Child<CommandViewer>(ui, "CommandViewer");
         GameObject v = viewer.gameObject;
@@ -90,15 +91,15 @@ public static partial class Scenes
         CommandConfirmButton confirm = Kit.Child<CommandConfirmButton>(Kit.Go("ConfirmButtons", controller.gameObject), "JumpButton");
         Kit.Wire(confirm.gameObject.AddComponent<UIButton>(), confirm, "OnClickEvent");
         CommandTimingIndicator indicator = Kit.Child<CommandTimingIndicator>(controller.gameObject, "Indicator");
-        indicator._Indicator = Kit.Sprite(indicator.gameObject, "Ring", "ring").gameObject;
-        indicator._Circle = Kit.Sprite(indicator.gameObject, "Circle", "circle").gameObject;
+        indicator._Indicator = Mark(indicator.gameObject, "Ring");
+        indicator._Circle = Mark(indicator.gameObject, "Circle");
         indicator._Cool = Kit.Child<UISpriteAnimation>(indicator.gameObject, "Cool", a => { a.loop = false; a.frameCount = 30; });
         indicator._Cool.gameObject.AddComponent<UISprite>().spriteName = "cool";
         CommandEffectPlayer judge = Kit.Child<CommandEffectPlayer>(v, "JudgeEffects");
-        judge._Great = Kit.Sprite(judge.gameObject, "Great", "judge_great").gameObject;
-        judge._Good = Kit.Sprite(judge.gameObject, "Good", "judge_good").gameObject;
-        judge._NotBad = Kit.Sprite(judge.gameObject, "NotBad", "judge_notbad").gameObject;
-        judge._Failed = Kit.Sprite(judge.gameObject, "Failed", "judge_failed").gameObject;
+        judge._Great = Mark(judge.gameObject, "Great");
+        judge._Good = Mark(judge.gameObject, "Good");
+        judge._NotBad = Mark(judge.gameObject, "NotBad");
+        judge._Failed = Mark(judge.gameObject, "Failed");
 
         /* the rider: its children as PlayerControl finds them; the roll (collider) holds the yaw (character, board effects) */
         GameObject rider = Kit.Go("PlayerController", null, SnowboardDefinitions.TAG_PLAYERCONTROLLER);
