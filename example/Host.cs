@@ -18,6 +18,7 @@ public static class Host
         if (!_registered)
         {
             _registered = true;
+            Engine.SceneLoaded += name => _loaded = true;
             foreach (MethodInfo m in typeof(Prefabs).GetMethods(BindingFlags.Public | BindingFlags.Static).Where(m => m.GetParameters().Length == 0)) Engine.Build(() => m.Invoke(null, null));
             foreach (MethodInfo m in typeof(Scenes).GetMethods(BindingFlags.Public | BindingFlags.Static).Where(m => m.GetParameters().Length == 0))
                 Engine.RegisterScene(m.Name, (Action)Delegate.CreateDelegate(typeof(Action), m));
@@ -26,6 +27,17 @@ public static class Host
     }
 
     public static string Command(string line)
+    {
+        _loaded = false;
+        string result = Do(line);
+        /* a scene loads at the end of a frame: the player first sees it after its first frame */
+        if (_loaded) Engine.Frame();
+        return result;
+    }
+
+    private static bool _loaded;
+
+    private static string Do(string line)
     {
         string[] parts = line.Split(new[] { ' ' }, 2);
         string arg = parts.Length > 1 ? parts[1].Trim() : "";

@@ -39,7 +39,7 @@ public class ResultTests : GameTest
         Assert.Equal(1500, saved.GetStatusData().GetBestScore());
 
         Run("click NextButton");
-        Assert.Equal("GiftItem", Engine.SceneName);
+        Assert.Equal("GiftItem", DataManager.GetInstance().GetPrevScene());
     }
 
     [Fact]
