@@ -13,7 +13,6 @@ public class UIWidget : MonoBehaviour
     public Color color = Color.white;
     public int depth;
     public int width = 100, height = 100;
-    public float alpha { get { return color.a; } set { color.a = value; } }
 }
 
 public class UILabel : UIWidget
@@ -21,14 +20,9 @@ public class UILabel : UIWidget
     public string text = "";
 }
 
-public class UIAtlas : MonoBehaviour { }
-
 public class UISprite : UIWidget
 {
     public string spriteName = "";
-    public UIAtlas atlas;
-    public float fillAmount = 1f;
-    public void MakePixelPerfect() { }
 }
 
 public class UITexture : UIWidget
@@ -36,12 +30,10 @@ public class UITexture : UIWidget
     public Texture mainTexture;
 }
 
-public class UIProgressBar : UIWidget
+public class UISlider : UIWidget
 {
     public float value;
 }
-
-public class UISlider : UIProgressBar { }
 
 [Serializable]
 public class EventDelegate
@@ -95,8 +87,6 @@ public class UIToggle : MonoBehaviour
     public static List<UIToggle> list = new List<UIToggle>();
     public int group;
     public bool startsActive;
-    public bool optionCanBeNone;
-    public List<EventDelegate> onChange = new List<EventDelegate>();
     [SerializeField] private bool _value;
     private bool _initialized;
 
@@ -106,11 +96,10 @@ public class UIToggle : MonoBehaviour
         set
         {
             _initialized = true;
-            if (!value && group != 0 && !optionCanBeNone) return;
+            if (!value && group != 0) return;
             _value = value;
             if (value && group != 0)
                 foreach (UIToggle t in list.ToList()) if (t != this && t.group == group) t._value = false;
-            EventDelegate.Execute(onChange);
         }
     }
 
@@ -134,14 +123,10 @@ public class UIItemStorage : MonoBehaviour
 public class UITweener : MonoBehaviour
 {
     public float duration = 1f;
-    public float delay;
     public bool Forward = true;
-    public List<EventDelegate> onFinished = new List<EventDelegate>();
     protected float _factor;
 
-    public float tweenFactor { get { return _factor; } }
     public void PlayForward() { Play(true); }
-    public void PlayReverse() { Play(false); }
     public virtual void Play(bool forward) { Forward = forward; enabled = true; }
     public void ResetToBeginning() { _factor = Forward ? 0f : 1f; Sample(_factor); }
 
@@ -149,7 +134,7 @@ public class UITweener : MonoBehaviour
     {
         _factor = Mathf.Clamp01(_factor + (Forward ? 1 : -1) * Time.deltaTime / Mathf.Max(duration, 1e-4f));
         Sample(_factor);
-        if (Forward ? _factor >= 1f : _factor <= 0f) { enabled = false; EventDelegate.Execute(onFinished); }
+        if (Forward ? _factor >= 1f : _factor <= 0f) enabled = false;
     }
     protected virtual void Sample(float factor) { }
 }
@@ -161,25 +146,8 @@ public class TweenScale : UITweener
     protected override void Sample(float factor) { value = Vector3.Lerp(from, to, factor); }
 }
 
-public class TweenAlpha : UITweener
-{
-    public float from = 1f, to = 1f;
-    protected override void Sample(float factor)
-    {
-        UIWidget w = GetComponent<UIWidget>();
-        if (w != null) w.alpha = Mathf.Lerp(from, to, factor);
-    }
-}
-
-public class TweenPosition : UITweener
-{
-    public Vector3 from, to;
-    protected override void Sample(float factor) { transform.localPosition = Vector3.Lerp(from, to, factor); }
-}
-
 public class UISpriteAnimation : MonoBehaviour
 {
-    public string namePrefix = "";
     public int framesPerSecond = 30;
     public int frameCount = 1;
     public bool loop = true;
@@ -200,8 +168,6 @@ public class UISpriteAnimation : MonoBehaviour
     }
 }
 
-public class UIPanel : UIWidget { }
-
 namespace AnimationOrTween
 {
     public enum Direction { Reverse = -1, Toggle = 0, Forward = 1 }
@@ -221,7 +187,6 @@ public class ActiveAnimation : MonoBehaviour
 public class UICamera : MonoBehaviour
 {
     public static GameObject hoveredObject;
-    public static GameObject currentTouch;
 
     /* a click as NGUI's UICamera delivers it: OnClick to the object; a disabled button takes no click */
     public static void Click(GameObject go)
@@ -273,7 +238,6 @@ public static class NGUITools
 public static class Localization
 {
     private static Dictionary<string, string> _values;
-    public static string language = "English";
 
     public static string Get(string key)
     {

@@ -14,10 +14,6 @@ namespace UnityEngine.Advertisements
     public static class Advertisement
     {
         public static ShowResult NextResult = ShowResult.Finished;
-        public static bool isInitialized { get { return true; } }
-        public static bool isShowing { get; private set; }
-        public static void Initialize(string gameId) { }
-        public static void Initialize(string gameId, bool testMode) { }
         public static bool IsReady() { return true; }
         public static bool IsReady(string placementId) { return true; }
         public static void Show() { Show(null, null); }

@@ -7,14 +7,11 @@ using UnityEngine.Rendering;
 namespace UnityEngine
 {
     public class Avatar : Object { }
-    public class RuntimeAnimatorController : Object { }
 
     public class Animator : Behaviour
     {
         public Avatar avatar;
-        public RuntimeAnimatorController runtimeAnimatorController;
         public float speed = 1f;
-        public bool applyRootMotion;
         /* parameters by name; Triggers lists every trigger set, in order */
         public Dictionary<string, object> Parameters = new Dictionary<string, object>();
         public List<string> Triggers = new List<string>();
@@ -25,9 +22,6 @@ namespace UnityEngine
         public void SetBool(string name, bool value) { Parameters[name] = value; }
         public void SetInteger(string name, int value) { Parameters[name] = value; }
         public void SetFloat(string name, float value) { Parameters[name] = value; }
-        public bool GetBool(string name) { object v; return Parameters.TryGetValue(name, out v) && (bool)v; }
-        public int GetInteger(string name) { object v; return Parameters.TryGetValue(name, out v) ? (int)v : 0; }
-        public float GetFloat(string name) { object v; return Parameters.TryGetValue(name, out v) ? (float)v : 0f; }
         public void Play(string stateName) { PlayedState = stateName; }
         public void Play(string stateName, int layer, float normalizedTime) { PlayedState = stateName; }
     }
@@ -48,7 +42,7 @@ namespace UnityEngine
         /* every clip any source played, in order */
         public static readonly List<string> Played = new List<string>();
         public AudioClip clip;
-        public bool loop, mute, playOnAwake = true;
+        public bool loop;
         public float volume = 1f, pitch = 1f;
         public bool isPlaying;
 
@@ -75,7 +69,6 @@ namespace UnityEngine
         public bool loop { get { return _loop; } set { _loop = value; } }
         public float duration { get { return _duration; } }
         public MainModule main { get { return new MainModule { _owner = this }; } }
-        public bool isStopped { get { return !isPlaying; } }
         public int particleCount { get { return isPlaying ? 1 : 0; } }
 
         public void Play() { Play(true); }
@@ -93,31 +86,23 @@ namespace UnityEngine
         public void Pause() { isPlaying = false; }
         public void Clear() { }
         public void Clear(bool withChildren) { }
-        public void Emit(int count) { PlayCount++; }
-        public bool IsAlive() { return isPlaying; }
-        public bool IsAlive(bool withChildren) { return isPlaying; }
     }
 
     public class Renderer : Component
     {
         public bool enabled = true;
-        public Material material = new Material();
-        public Material sharedMaterial;
-        public Material[] materials = new Material[0];
         public ShadowCastingMode shadowCastingMode = ShadowCastingMode.On;
         public bool receiveShadows = true;
         public Bounds bounds { get { return new Bounds(transform.position, Vector3.one); } }
     }
     public class MeshRenderer : Renderer { }
-    public class SkinnedMeshRenderer : Renderer { public Mesh sharedMesh; }
-    public class MeshFilter : Component { public Mesh mesh, sharedMesh; }
+    public class SkinnedMeshRenderer : Renderer { }
 
     public enum LightType { Spot, Directional, Point }
     public class Light : Behaviour
     {
         public LightType type = LightType.Directional;
         public Color color = Color.white;
-        public float intensity = 1f;
     }
 
     public class Camera : Behaviour
@@ -126,8 +111,6 @@ namespace UnityEngine
         public float orthographicSize = 1f;
         public bool orthographic;
         public Color backgroundColor;
-        public float nearClipPlane = 0.3f, farClipPlane = 1000f;
-        public int cullingMask = -1;
 
         public static Camera main
         {
@@ -155,13 +138,6 @@ namespace UnityEngine
             Vector3 local = new Vector3((v.x - 0.5f) * 2 * h * Aspect, (v.y - 0.5f) * 2 * h, v.z);
             return transform.position + transform.rotation * local;
         }
-        public Vector3 WorldToScreenPoint(Vector3 p)
-        {
-            Vector3 v = WorldToViewportPoint(p);
-            return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z);
-        }
-        public Vector3 ScreenToWorldPoint(Vector3 s) { return ViewportToWorldPoint(new Vector3(s.x / Screen.width, s.y / Screen.height, s.z)); }
-        public Vector3 ScreenToViewportPoint(Vector3 s) { return new Vector3(s.x / Screen.width, s.y / Screen.height, s.z); }
     }
 
     public struct Bounds

@@ -17,7 +17,7 @@ namespace UnityEngine
         private static readonly Dictionary<string, Action> _scenes = new Dictionary<string, Action>();
         private static string _pendingScene;
         private static readonly List<(Object obj, float time)> _toDestroy = new List<(Object, float)>();
-        private class Invocation { public MonoBehaviour owner; public string method; public float time, repeat; }
+        private class Invocation { public MonoBehaviour owner; public string method; public float time; }
         private static readonly List<Invocation> _invokes = new List<Invocation>();
         private static readonly List<Coroutine> _coroutines = new List<Coroutine>();
         private static readonly Dictionary<(Type, string), MethodInfo> _methods = new Dictionary<(Type, string), MethodInfo>();
@@ -67,7 +67,7 @@ namespace UnityEngine
         {
             _pendingScene = null;
             foreach (GameObject go in _all.ToList())
-                if (go.transform.parent == null && !go._keepOnLoad) DestroyNow(go);
+                if (go.transform.parent == null) DestroyNow(go);
             _invokes.RemoveAll(i => i.owner._destroyed);
             _coroutines.RemoveAll(c => c._owner._destroyed);
             SceneName = name;
@@ -202,9 +202,9 @@ namespace UnityEngine
             return true;
         }
 
-        internal static void AddInvoke(MonoBehaviour owner, string method, float time, float repeat)
+        internal static void AddInvoke(MonoBehaviour owner, string method, float time)
         {
-            _invokes.Add(new Invocation { owner = owner, method = method, time = Time.time + time, repeat = repeat });
+            _invokes.Add(new Invocation { owner = owner, method = method, time = Time.time + time });
         }
         internal static void CancelInvoke(MonoBehaviour owner, string method)
         {
@@ -219,7 +219,7 @@ namespace UnityEngine
             foreach (Invocation i in _invokes.OrderBy(x => x.time).ToList())
             {
                 if (i.time > Time.time || !_invokes.Contains(i)) continue;
-                if (i.repeat > 0) i.time += i.repeat; else _invokes.Remove(i);
+                _invokes.Remove(i);
                 if (!i.owner._destroyed) Call(i.owner, i.method, null);
             }
             _invokes.RemoveAll(i => i.owner._destroyed);
@@ -233,7 +233,6 @@ namespace UnityEngine
             Step(co);
             return co;
         }
-        internal static void StopCoroutines(MonoBehaviour owner) { foreach (Coroutine co in _coroutines.Where(c => c._owner == owner)) co._done = true; }
 
         private static bool Ready(object wait)
         {
@@ -451,11 +450,7 @@ namespace UnityEngine
         public static float deltaTime = 1f / 30;
         public static float fixedDeltaTime = 0.02f;
         public static float time;
-        public static float timeScale = 1f;
         public static int frameCount;
-        public static float realtimeSinceStartup { get { return time; } }
-        public static float timeSinceLevelLoad { get { return time; } }
-        public static float unscaledDeltaTime { get { return deltaTime; } }
     }
 
     public sealed class WaitForSeconds

@@ -9,15 +9,9 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
-
     public class Rigidbody : Component
     {
         public bool isKinematic, useGravity = true;
-        public Vector3 velocity, angularVelocity;
-        public float mass = 1f;
-        public void AddForce(Vector3 force) { velocity += force / mass * Time.fixedDeltaTime; }
-        public void AddForce(Vector3 force, ForceMode mode) { velocity += mode == ForceMode.VelocityChange ? force : force / mass * Time.fixedDeltaTime; }
     }
 
     public class Collider : Component
@@ -25,7 +19,6 @@ namespace UnityEngine
         public bool enabled = true;
         public bool isTrigger;
         public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
-        public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
     }
 
     public class BoxCollider : Collider
@@ -48,7 +41,6 @@ namespace UnityEngine
         public float distance;
         public Collider collider;
         public Transform transform { get { return collider != null ? collider.transform : null; } }
-        public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
     }
 
     public static class Physics

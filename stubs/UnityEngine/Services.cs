@@ -9,21 +9,17 @@ using System.Text;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { LinuxPlayer, Android, IPhonePlayer }
-
     public static class Application
     {
         private static string _persistentDataPath;
         public static int targetFrameRate = -1;
         public static bool isPlaying { get { return true; } }
-        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
         public static string persistentDataPath
         {
             get { return _persistentDataPath ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Snowboard"); }
             set { _persistentDataPath = value; PlayerPrefs.Reload(); }
         }
-        public static bool quitRequested;
-        public static void Quit() { quitRequested = true; }
+        public static void Quit() { }
     }
 
     public static class PlayerPrefs
@@ -54,8 +50,6 @@ namespace UnityEngine
         public static int GetInt(string key, int defaultValue) { string v; return Values.TryGetValue(key, out v) ? int.Parse(v) : defaultValue; }
         public static void SetInt(string key, int value) { Values[key] = value.ToString(); }
         public static string GetString(string key) { string v; return Values.TryGetValue(key, out v) ? v : ""; }
-        public static void SetString(string key, string value) { Values[key] = value; }
-        public static void DeleteKey(string key) { Values.Remove(key); }
         public static void Save()
         {
             Directory.CreateDirectory(Application.persistentDataPath);
@@ -94,7 +88,6 @@ namespace UnityEngine
         public static readonly List<string> History = new List<string>();
         public static Action<string> Printer = Console.WriteLine;
         public static void Log(object message) { History.Add("" + message); Printer("" + message); }
-        public static void LogWarning(object message) { Log(message); }
         public static void LogError(object message) { Log(message); }
     }
 
@@ -109,7 +102,6 @@ namespace UnityEngine
     {
         public TouchPhase phase;
         public Vector2 position, deltaPosition;
-        public int fingerId;
     }
 
     public static class Input
@@ -120,13 +112,9 @@ namespace UnityEngine
         internal static void EndFrame() { _pressed.Clear(); }
         public static bool GetKey(KeyCode key) { return _pressed.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return _pressed.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return false; }
         public static int touchCount { get { return 0; } }
         public static Touch GetTouch(int index) { throw new ArgumentOutOfRangeException("index", "no touches"); }
         public static float GetAxis(string name) { return 0f; }
-        public static bool GetMouseButton(int button) { return false; }
-        public static bool GetMouseButtonDown(int button) { return false; }
-        public static bool GetMouseButtonUp(int button) { return false; }
         public static Vector3 mousePosition { get { return Vector3.zero; } }
     }
 
@@ -134,10 +122,7 @@ namespace UnityEngine
     {
         public static int width = 1280;
         public static int height = 720;
-        public static int sleepTimeout;
     }
-
-    public static class SleepTimeout { public const int NeverSleep = -1; }
 
     public struct LayerMask
     {
@@ -149,8 +134,6 @@ namespace UnityEngine
             if (!_layers.Contains(layerName)) _layers.Add(layerName);
             return _layers.IndexOf(layerName);
         }
-        public static string LayerToName(int layer) { return layer >= 0 && layer < _layers.Count ? _layers[layer] : ""; }
-        public static int GetMask(params string[] names) { return names.Aggregate(0, (m, n) => m | 1 << NameToLayer(n)); }
         public static implicit operator int(LayerMask m) { return m.value; }
         public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
     }
@@ -159,7 +142,6 @@ namespace UnityEngine
     {
         public static Color ambientLight;
         public static Color fogColor;
-        public static bool fog;
         public static Material skybox;
     }
 
@@ -203,8 +185,6 @@ namespace UnityEngine
         public Material(Material source) { color = source.color; mainTexture = source.mainTexture; name = source.name; }
     }
 
-    public class Mesh : Object { }
-
     public struct Rect
     {
         public float x, y, width, height;
@@ -214,19 +194,14 @@ namespace UnityEngine
     public static class GUI
     {
         public static string TextArea(Rect position, string text) { return text; }
-        public static bool Button(Rect position, string text) { return false; }
-        public static void Label(Rect position, string text) { }
     }
 }
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene { public string name; }
-
     public static class SceneManager
     {
         public static void LoadScene(string sceneName) { Engine.RequestScene(sceneName); }
-        public static Scene GetActiveScene() { return new Scene { name = Engine.SceneName }; }
     }
 }
 
