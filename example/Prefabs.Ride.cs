@@ -16,7 +16,7 @@ public static partial class Prefabs
             p._CommandSounds = Enum.GetNames(typeof(ECommandSound)).Select(Kit.Clip).ToArray();
         });
         RideParticle = Engine.Prefab(Kit.Go("Particle"));
-        RideParticle.AddComponent<ParticleSystem>();
+        RideParticle.AddComponent<ParticleSystem>().loop = false;
 
         /* a command key: one arrow sprite per ECommandKeyType, all named Key so that show lists the keys in order */
         RideCommandItem = Kit.Go("CommandItem");

@@ -55,37 +55,24 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        public struct MainModule
-        {
-            internal ParticleSystem _owner;
-            public bool loop { get { return _owner._loop; } set { _owner._loop = value; } }
-            public float duration { get { return _owner._duration; } }
-        }
-        [SerializeField] private bool _loop = true;
-        [SerializeField] private float _duration = 1f;
-        [SerializeField] private bool _playOnAwake;
-        public bool isPlaying;
+        public bool loop = true;
+        public float duration = 1f;
         public int PlayCount;
-        public bool loop { get { return _loop; } set { _loop = value; } }
-        public float duration { get { return _duration; } }
-        public MainModule main { get { return new MainModule { _owner = this }; } }
+        private bool _playing;
+        private float _started;
+
+        /* one that doesn't loop stops by itself after its duration, as in Unity */
+        public bool isPlaying { get { return _playing && (loop || Time.time < _started + duration); } }
         public int particleCount { get { return isPlaying ? 1 : 0; } }
 
-        public void Play() { Play(true); }
-        public void Play(bool withChildren)
+        public void Play()
         {
-            isPlaying = true; PlayCount++;
-            if (withChildren) foreach (ParticleSystem p in GetComponentsInChildren<ParticleSystem>(true)) if (p != this) { p.isPlaying = true; p.PlayCount++; }
+            foreach (ParticleSystem p in GetComponentsInChildren<ParticleSystem>(true)) { p._playing = true; p._started = Time.time; p.PlayCount++; }
         }
-        public void Stop() { Stop(true); }
-        public void Stop(bool withChildren)
+        public void Stop()
         {
-            isPlaying = false;
-            if (withChildren) foreach (ParticleSystem p in GetComponentsInChildren<ParticleSystem>(true)) p.isPlaying = false;
+            foreach (ParticleSystem p in GetComponentsInChildren<ParticleSystem>(true)) p._playing = false;
         }
-        public void Pause() { isPlaying = false; }
-        public void Clear() { }
-        public void Clear(bool withChildren) { }
     }
 
     public class Renderer : Component

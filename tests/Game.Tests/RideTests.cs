@@ -68,6 +68,7 @@ public class RideTests : GameTest
 
         for (int i = 0; i < 3; ++i) PlayCommand(1.01f);
         Until(() => Shown("Finish/FinishSuccess"));
+        Assert.True(Find<ParticleSystem>("BoardCenter/Particle(Clone)").PlayCount > 1);
         Assert.True(DataManager.GetInstance().GetMyInventory().GetEquippedBoard().IsMaster);
         Assert.True(parts[1].position.z > parts[8].position.z);
         score = Rider.GetPlayerInfoSystem().GetTotalScore();
