@@ -83,12 +83,15 @@ public static partial class Scenes
         viewer.JumpPowerGauge = Kit.Child<UISlider>(viewer.JumpPowerUI, "Gauge");
         CommandController controller = Kit.Child<CommandController>(v, "CommandController", c => c._SkillCommandType = Prefabs.RideCommandItem);
         GameObject keys = Kit.Go("CommandButtons", controller.gameObject);
+        keys.transform.localPosition = new Vector3(-500, -250, 0);
         foreach (ECommandKeyType key in new[] { ECommandKeyType.K_1, ECommandKeyType.K_2 })
         {
             CommandButton button = Kit.Child<CommandButton>(keys, key == ECommandKeyType.K_1 ? "LeftKey" : "RightKey", b => b._KeyType = key);
             Kit.Wire(button.gameObject.AddComponent<UIButton>(), button, "ClickEvent");
         }
-        CommandConfirmButton confirm = Kit.Child<CommandConfirmButton>(Kit.Go("ConfirmButtons", controller.gameObject), "JumpButton");
+        GameObject confirms = Kit.Go("ConfirmButtons", controller.gameObject);
+        confirms.transform.localPosition = new Vector3(500, -250, 0);
+        CommandConfirmButton confirm = Kit.Child<CommandConfirmButton>(confirms, "JumpButton");
         Kit.Wire(confirm.gameObject.AddComponent<UIButton>(), confirm, "OnClickEvent");
         CommandTimingIndicator indicator = Kit.Child<CommandTimingIndicator>(controller.gameObject, "Indicator");
         indicator._Indicator = Mark(indicator.gameObject, "Ring");

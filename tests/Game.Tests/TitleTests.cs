@@ -48,5 +48,11 @@ public class TitleTests : GameTest
         Assert.True(DataManager.GetInstance().GetLocalGameData().IsLeftHand());
         Assert.Null(GameObject.Find("EFFECT/Check"));
         Assert.NotNull(GameObject.Find("MUSIC/Check"));
+
+        Load("MainGame");
+        Assert.Equal(500f, Find<CommandController>("CommandController").transform.FindChild("CommandButtons").localPosition.x);
+        Run("wait 1.5");
+        Assert.True(SnowboardDefinitions.GetPlayerController().HasPassedStartLine());
+        Assert.DoesNotContain("EFFECT_START", AudioSource.Played);
     }
 }
