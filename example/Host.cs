@@ -47,7 +47,9 @@ public static class Host
                 Engine.Run(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture));
                 return "";
             case "key":
-                Input.Press((KeyCode)Enum.Parse(typeof(KeyCode), arg));
+                KeyCode key;
+                if (!Enum.TryParse(arg, out key)) return "no key " + arg + "\n";
+                Input.Press(key);
                 Engine.Frame();
                 return "";
             case "click":
