@@ -84,7 +84,6 @@ namespace UnityEngine
         {
             Time.deltaTime = 1f / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 30);
             Time.time += Time.deltaTime;
-            Time.frameCount++;
             RunStarts();
             Physics.Simulate();
             foreach (Behaviour b in Running()) if (b.isActiveAndEnabled && b._started) Call(b, "Update", null);
@@ -210,10 +209,6 @@ namespace UnityEngine
         {
             _invokes.RemoveAll(i => i.owner == (Object)owner && (method == null || i.method == method));
         }
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return _invokes.Any(i => i.owner == (Object)owner && i.method == method);
-        }
         private static void RunInvokes()
         {
             foreach (Invocation i in _invokes.OrderBy(x => x.time).ToList())
@@ -278,7 +273,7 @@ namespace UnityEngine
             if (obj != null) _toDestroy.Add((obj, Time.time + t));
         }
 
-        public static void DestroyNow(Object obj)
+        internal static void DestroyNow(Object obj)
         {
             if (obj == null) return;
             GameObject go = obj as GameObject;
@@ -450,7 +445,6 @@ namespace UnityEngine
         public static float deltaTime = 1f / 30;
         public static float fixedDeltaTime = 0.02f;
         public static float time;
-        public static int frameCount;
     }
 
     public sealed class WaitForSeconds
