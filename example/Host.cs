@@ -1,6 +1,7 @@
 // The host: what the Unity player and the editor's scenes do around the game's scripts. It registers a builder
 // per scene and the prefabs, loads scenes, ticks frames and feeds typed commands (wait, key, click, show).
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -47,9 +48,15 @@ public static class Host
                 Engine.Run(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture));
                 return "";
             case "key":
-                KeyCode key;
-                if (!Enum.TryParse(arg, out key)) return "no key " + arg + "\n";
-                Input.Press(key);
+                /* one or more keys, all pressed in the same frame */
+                List<KeyCode> keys = new List<KeyCode>();
+                foreach (string name in arg.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    KeyCode key;
+                    if (!Enum.TryParse(name, out key)) return "no key " + name + "\n";
+                    keys.Add(key);
+                }
+                foreach (KeyCode key in keys) Input.Press(key);
                 Engine.Frame();
                 return "";
             case "click":
@@ -61,7 +68,7 @@ public static class Host
             case "show":
                 return Show();
             default:
-                return "unknown command " + parts[0] + " (wait SECONDS, key NAME, click NAME, show, quit)\n";
+                return "unknown command " + parts[0] + " (wait SECONDS, key NAME [NAME ...], click NAME, show, quit)\n";
         }
     }
 

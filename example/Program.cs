@@ -1,4 +1,5 @@
-// The host's part: sets persistentDataPath, registers the scenes and prefabs, loads "Warning", then reads typed commands.
+// The host's part: sets persistentDataPath, registers the scenes and prefabs, loads "Warning", then reads typed commands; at quit or the end of input
+// the player quits, destroying every object, so what the game saves on leaving is saved.
 using System;
 using UnityEngine;
 
@@ -16,5 +17,6 @@ public static class Program
             string result = Host.Command(line.Trim());
             if (result.Length > 0) Console.Write(result);
         }
+        Engine.Quit();
     }
 }

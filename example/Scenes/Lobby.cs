@@ -75,6 +75,17 @@ public static partial class Scenes
             Kit.Label(toggle.gameObject, "Label", new[] { "FRIENDS", "WORLD", "WEEKLY" }[i]);
         }
 
+        Kit.Add<LobbyUserInfoPopup>(Kit.Go("UserInfoPopup", root, null, false), p =>
+        {
+            p._Name = Kit.Label(p.gameObject, "Name");
+            p._SaySomething = Kit.Label(p.gameObject, "Comment");
+            p._BonusRate = Kit.Label(p.gameObject, "BonusRate");
+            p._SocialPoint = Kit.Label(p.gameObject, "SocialPoint");
+            p._TheTitle = Kit.Label(p.gameObject, "Title");
+            p._CharacterTexture = Kit.Child<UITexture>(p.gameObject, "Character");
+            p._LobbyController = character;
+        });
+
         lobby._CommonPopup = CommonPopup(root);
     }
 

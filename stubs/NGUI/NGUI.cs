@@ -32,7 +32,9 @@ public class UITexture : UIWidget
 
 public class UISlider : UIWidget
 {
-    public float value;
+    [SerializeField] private float _value;
+    /* NGUI keeps a slider's value within 0 to 1 */
+    public float value { get { return _value; } set { _value = Mathf.Clamp01(value); } }
 }
 
 [Serializable]

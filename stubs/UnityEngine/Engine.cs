@@ -65,16 +65,22 @@ namespace UnityEngine
 
         public static void LoadScene(string name)
         {
-            _pendingScene = null;
-            foreach (GameObject go in _all.ToList())
-                if (go.transform.parent == null) DestroyNow(go);
-            _invokes.RemoveAll(i => i.owner._destroyed);
-            _coroutines.RemoveAll(c => c._owner._destroyed);
+            Quit();
             SceneName = name;
             Action builder;
             if (_scenes.TryGetValue(name, out builder)) Build(builder);
             else Debug.Log("The scene " + name + " has no builder: it is empty.");
             if (SceneLoaded != null) SceneLoaded(name);
+        }
+
+        /* what the player does at quit, and a scene load first: every object of the scene is destroyed (OnDisable, then OnDestroy) */
+        public static void Quit()
+        {
+            _pendingScene = null;
+            foreach (GameObject go in _all.ToList())
+                if (go.transform.parent == null) DestroyNow(go);
+            _invokes.RemoveAll(i => i.owner._destroyed);
+            _coroutines.RemoveAll(c => c._owner._destroyed);
         }
 
         internal static void RequestScene(string name) { _pendingScene = name; }

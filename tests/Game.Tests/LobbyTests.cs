@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
@@ -84,6 +85,25 @@ public class LobbyTests : GameTest
         finally { Advertisement.NextResult = ShowResult.Finished; }
         Assert.Equal("9", Text("Coupons"));
         Assert.Equal(9, Game.GetPlayCouponNum());
+
+        Engine.Quit();
+        DataManager.ResetInstance();
+        Host.Start(Dir);
+        Load("Lobby");
+        Assert.Equal("9", Text("Coupons"));
+    }
+
+    [Fact]
+    public void UserInfoPopupShowsTheQueriedUser()
+    {
+        Played();
+        Load("Lobby");
+        DataManager.GetInstance().SetQueriedUserInfo(new UserInfo { ID = "snowfox", comment = "see you on the slope", BonusPercent = 12, SocialPoint = 340, theTitle = "EXPERT" });
+        LobbyUserInfoPopup popup = GameObject.Find("Lobby").transform.FindChild("UserInfoPopup").GetComponent<LobbyUserInfoPopup>();
+        popup.gameObject.SetActive(true);
+        Assert.Equal(new[] { "snowfox", "see you on the slope", "12", "340", "EXPERT" },
+            new[] { popup._Name, popup._SaySomething, popup._BonusRate, popup._SocialPoint, popup._TheTitle }.Select(l => l.text));
+        Assert.Null(DataManager.GetInstance().ConsumeQueriedUserInfo());
     }
 
     [Fact]

@@ -176,27 +176,4 @@ public class PartsTests : GameTest
         Assert.Equal(2f, data.GetTotalBonusPercent(), 3);
         Assert.Equal(new[] { "TRAINEE", "STARTER", "BEGINNER", "TEACHER", "BOARD MACHINA" }, new[] { 1, 2, 9, 15, 200 }.Select(data.CheckBoardTitle));
     }
-
-    [Fact]
-    public void UserInfoPopupShowsTheQueriedUser()
-    {
-        LobbyUserInfoPopup popup = null;
-        Engine.Build(() =>
-        {
-            popup = Kit.Add<LobbyUserInfoPopup>(Kit.Go("UserInfoPopup", null, null, false), p =>
-            {
-                p._Name = Kit.Label(p.gameObject, "Name");
-                p._SaySomething = Kit.Label(p.gameObject, "Comment");
-                p._BonusRate = Kit.Label(p.gameObject, "BonusRate");
-                p._SocialPoint = Kit.Label(p.gameObject, "SocialPoint");
-                p._TheTitle = Kit.Label(p.gameObject, "Title");
-                p._CharacterTexture = Kit.Child<UITexture>(p.gameObject, "Character");
-            });
-        });
-        DataManager.GetInstance().SetQueriedUserInfo(new UserInfo { ID = "snowfox", comment = "see you on the slope", BonusPercent = 12, SocialPoint = 340, theTitle = "EXPERT" });
-        popup.gameObject.SetActive(true);
-        Assert.Equal(new[] { "snowfox", "see you on the slope", "12", "340", "EXPERT" },
-            new[] { popup._Name, popup._SaySomething, popup._BonusRate, popup._SocialPoint, popup._TheTitle }.Select(l => l.text));
-        Assert.Null(DataManager.GetInstance().ConsumeQueriedUserInfo());
-    }
 }

@@ -207,9 +207,7 @@ public class RideTests : GameTest
         PlayCommand(1.01f);
         Until(() => Rider.IsJumpingDown() && !Rider.IsInAir());
         Assert.Equal(400 * keys, Rider.GetPlayerInfoSystem().GetTotalScore());
-        Input.Press(KeyCode.LeftArrow);
-        Input.Press(KeyCode.Space);
-        Engine.Frame();
+        Assert.Equal("", Run("key LeftArrow Space"));
         Assert.True(Rider.IsGrinding());
         Assert.Contains("EFFECT_GRINDING", AudioSource.Played);
         Assert.Contains("Grinding", Rider.GetAnimator().Triggers);
