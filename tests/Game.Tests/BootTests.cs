@@ -30,5 +30,16 @@ public class BootTests : GameTest
         Assert.Equal(2, again.GetMyInventory().GetBoardNum());
         Assert.Equal(1234, again.GetPlayerData().GetStatusData().GetBestScore());
         Assert.Equal("STARTER", again.GetBoardTitle());
+
+        /* the app's folder moves with an update: the loaded status saves to the new folder */
+        string moved = Dir + "-moved";
+        System.IO.Directory.Move(Dir, moved);
+        Application.persistentDataPath = moved;
+        DataManager.ResetInstance();
+        DataManager.GetInstance().GetPlayerData().GetStatusData().SetBestScore(5678);
+        DataManager.GetInstance().GetPlayerData().SaveAllStatus();
+        DataManager.ResetInstance();
+        Assert.Equal(5678, DataManager.GetInstance().GetPlayerData().GetStatusData().GetBestScore());
+        System.IO.Directory.Move(moved, Dir);
     }
 }

@@ -19,6 +19,7 @@ public class ResultTests : GameTest
     [Fact]
     public void ResultCountsThePlayCountsUpTheScoreSavesAndGoesToGift()
     {
+        Status.SetExp(50);
         EndGame(1500, false, 2);
         Load("Result");
         Assert.Equal(1, Status.GetGamePlayTimes());
@@ -28,7 +29,8 @@ public class ResultTests : GameTest
         Run("wait 1.1");
         Assert.Equal("1500", Find<UILabel>("StandardResultPanel/Score").text);
         Assert.Equal("1500", Find<UILabel>("StandardResultPanel/BestScore").text);
-        Assert.Equal("0/100", Find<UILabel>("ExpSlider/Exp").text);
+        Assert.Equal("50/100", Find<UILabel>("ExpSlider/Exp").text);
+        Assert.Equal(0.5f, Find<UISlider>("StandardResultPanel/ExpSlider").value);
         Assert.Equal("50 %", Find<UILabel>("BoardClearInfo/Percent").text);
         Assert.Null(GameObject.Find("BoardMasterIcon"));
         Assert.Null(GameObject.Find("BestScoreMark"));

@@ -48,7 +48,8 @@ public class RideTests : GameTest
         Assert.All(parts, p => Assert.Equal(lightOn, p.FindChild("Lamp").gameObject.activeSelf));
         Assert.True(Shown("InGameMenuPanel/Ready") && !Shown("InGameMenuPanel/Start"));
 
-        Run("wait 1.5");
+        Run("wait 1.5", "key KeypadEnter");
+        Assert.Equal(0, DataManager.GetInstance().GetObtainedRubyNum());
         Assert.True(Rider.HasPassedStartLine() && Shown("InGameMenuPanel/Start"));
         Assert.Contains("EFFECT_START", AudioSource.Played);
         Assert.Contains(AudioSource.Played, clip => clip.StartsWith("bgm_ride"));
@@ -96,7 +97,7 @@ public class RideTests : GameTest
         Until(() => Rider.IsBoarding() && !Commands.IsPlaying());
         Animator skill = GameObject.FindGameObjectWithTag(SnowboardDefinitions.TAG_SKILLANIM_OBJECT).GetComponent<Animator>();
         Assert.Equal(command.GetKeyNum() == 1 ? "Idle" : "Spin_90_01", skill.Triggers.Last());
-        Assert.Equal(350 * command.GetKeyNum(), Rider.GetPlayerInfoSystem().GetTotalScore());
+        Assert.Equal(355 * command.GetKeyNum(), Rider.GetPlayerInfoSystem().GetTotalScore());
         Assert.Equal("X 1", Text("Combo/Count"));
 
         PlayCommand(1.08f);
@@ -206,7 +207,11 @@ public class RideTests : GameTest
         int keys = NextCommand().GetKeyNum();
         PlayCommand(1.01f);
         Until(() => Rider.IsJumpingDown() && !Rider.IsInAir());
-        Assert.Equal(400 * keys, Rider.GetPlayerInfoSystem().GetTotalScore());
+        Assert.Equal(415 * keys, Rider.GetPlayerInfoSystem().GetTotalScore());
+        Run("key RightArrow");
+        Assert.False(Rider.IsGrinding());
+        PlayCommand(1.01f);
+        Until(() => Rider.IsJumpingDown() && !Rider.IsInAir());
         Assert.Equal("", Run("key LeftArrow Space"));
         Assert.True(Rider.IsGrinding());
         Assert.Contains("EFFECT_GRINDING", AudioSource.Played);

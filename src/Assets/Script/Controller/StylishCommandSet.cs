@@ -20,7 +20,11 @@ public partial class StylishCommandSet
 	{
 		if (_KeyList.Count > _KeyIndex)
 		{
-			return (_KeyList[_KeyIndex++] == Key);
+			if (_KeyList[_KeyIndex++] == Key)
+			{
+				return true;
+			}
+			_KeyIndex = 0;
 		}
 		return false;
 	}

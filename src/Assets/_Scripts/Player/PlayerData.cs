@@ -64,6 +64,7 @@ public class PlayerData
             bf.Binder = new StatusDataBinder ();
             FileStream file = File.Open (_StatusData._FileName, FileMode.Open);
             _StatusData = (PlayerStatusData)bf.Deserialize (file);
+            _StatusData._FileName = file.Name;
             file.Close ();
 			return true;
 		}
@@ -78,6 +79,7 @@ public class PlayerData
             bf.Binder = new StatusDataBinder ();
             FileStream file = File.Open (_GameStatusData._FileName, FileMode.Open);
             _GameStatusData = (PlayerGameStatusData)bf.Deserialize (file);
+            _GameStatusData._FileName = file.Name;
             file.Close ();
 			return true;
 		}

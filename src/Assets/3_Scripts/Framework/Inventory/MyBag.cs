@@ -261,6 +261,7 @@ public class MyBag : MonoBehaviour
     private void ShowOnlyOneStorage(BagItemStorage storage)
     {
         _ItemDataList.Clear();
+        _pageIndexEquippedItemIn = 0;
 
         for (int i = 0; i < _Storages.Count; ++i)
         {

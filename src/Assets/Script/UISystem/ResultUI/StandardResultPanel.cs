@@ -36,6 +36,7 @@ public class StandardResultPanel : MonoBehaviour
 
 		_ToScore = DataManager.GetInstance().GetLastGameScore();
 		_ToBestScore = _PlayerData.GetStatusData().GetBestScore();
+		_ToExp = _PlayerData.GetExpRatioToNextLv();
 
 
 

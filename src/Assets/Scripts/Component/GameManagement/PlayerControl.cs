@@ -2123,7 +2123,7 @@ public class PlayerControl : MonoBehaviour
 		int judgeBonusScore = CalculateJudgeBonusScore(_finalJudgeResult);
 		int comboScore = CalculateComboScore();
 		
-		int finalScore = _baseScore + gradeBonusScore + judgeBonusScore + comboScore;
+		int finalScore = _baseScore + gradeBonusScore + boardBonusScore + judgeBonusScore + comboScore;
 		return finalScore;
 	}
 	

@@ -675,10 +675,12 @@ public class CommandPlayer : MonoBehaviour
 		{
 			_PlayerControl.GetPlayerInfoSystem().SetInfinityLife();
 		}
+#if UNITY_EDITOR || DEVELOPMENT_BUILD
 		if (Input.GetKeyDown(KeyCode.KeypadEnter))
 		{
 			DataManager.GetInstance().IncreaseObtainedRubyNum(100);
 		}
+#endif
 	}
 
 	public CommandSet GetCurrentCommandSet( )
