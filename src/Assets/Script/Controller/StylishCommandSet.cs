@@ -24,7 +24,7 @@ public partial class StylishCommandSet
 			{
 				return true;
 			}
-			_KeyIndex = 0;
+			Reset();
 		}
 		return false;
 	}
