@@ -337,7 +337,7 @@ public class PlayerControl : MonoBehaviour
 		ChangeState(BoardingState.GetInstance());
 	}
 
-	float GetVeticalDelta()
+	float GetVerticalDelta()
 	{
 		if (Input.touchCount > 0)
 		{
@@ -367,14 +367,14 @@ public class PlayerControl : MonoBehaviour
 	{
 		float speed = 5f;
 		speed *= 720f/Screen.height;		
-		return GetVeticalDelta() > speed;
+		return GetVerticalDelta() > speed;
 	}
 
 	public bool SwipeDown()
 	{
 		float speed = -5f;
 		speed *= 720f/Screen.height;
-		return GetVeticalDelta() < speed;
+		return GetVerticalDelta() < speed;
 	}
 
 	public bool SwipeRight()
@@ -938,7 +938,7 @@ public class PlayerControl : MonoBehaviour
 		_forwardVelocity = Vector3.ClampMagnitude(_forwardVelocity, _CurrentForwardMaxSpeed);
 		Vector3 Direction = GetPosition() + ((_currentVelocity + _forwardVelocity) * GetMoveDeltaTime() * 1f);
 		
-		ClmapMaxSpeed();
+		ClampMaxSpeed();
 
 		if(IsGrinding())
 		{
@@ -1261,7 +1261,7 @@ public class PlayerControl : MonoBehaviour
 		_Horizontal *= -1;
 	}
 
-	void ClmapMaxSpeed()
+	void ClampMaxSpeed()
 	{
 		Vector2 vHorizontalVelocity = new Vector2(_currentVelocity.x, _currentVelocity.z);
 		Vector3 vClampedVelocity;
