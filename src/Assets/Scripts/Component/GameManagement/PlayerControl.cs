@@ -151,7 +151,7 @@ public class PlayerControl : MonoBehaviour
 
 			Vector3 CameraOffset = Vector3.zero;
 			eJumpLevel eTransferPower = GetLastContactedLevel();
-			CameraOffset += (Vector3.forward * (float)((int)eTransferPower * -1)) + (Vector3.up * (float)((int)eTransferPower));
+			CameraOffset += (Vector3.forward * ((int)eTransferPower * -1)) + (Vector3.up * (int)eTransferPower);
             SnowboardDefinitions.GetMainCamera().AddOffset(CameraOffset);
 		}
 	}
@@ -345,8 +345,7 @@ public class PlayerControl : MonoBehaviour
 		}
 		else
 		{
-			float fAxis = Input.GetAxis("Mouse Y");
-			return fAxis;
+			return Input.GetAxis("Mouse Y");
 		}
 	}
 
@@ -358,8 +357,7 @@ public class PlayerControl : MonoBehaviour
 		}
 		else
 		{
-			float fAxis = Input.GetAxis("Mouse X");
-			return fAxis;
+			return Input.GetAxis("Mouse X");
 		}
 	}
 
@@ -1164,7 +1162,7 @@ public class PlayerControl : MonoBehaviour
 	{
 		Vector3 pos = GetPosition();
 		pos.y = 100;
-		RaycastHit[] hits = Physics.RaycastAll(pos, Vector3.down, (float)100);
+		RaycastHit[] hits = Physics.RaycastAll(pos, Vector3.down, 100);
 
         for (int i = 0; i < hits.Length; i++)
         {
@@ -1317,9 +1315,8 @@ public class PlayerControl : MonoBehaviour
 	
 	public Vector3 CalculateForwardVelocity()
 	{
-		Vector3 vForward = Vector3.forward;
 		
-		Vector3 FinalVelocity = vForward * GetMoveDeltaTime();
+		Vector3 FinalVelocity = Vector3.forward * GetMoveDeltaTime();
 		
 		if( IsGrinding() )
 		{
@@ -2105,13 +2102,11 @@ public class PlayerControl : MonoBehaviour
 		int skill2Level = (int)GetCommandPlayer()._LastSkillSet._Skill2;
 		if (6 <= skill2Level && skill2Level < 10)
 		{
-			float fScoreRate = _baseScore * 1f;
-			AddScoreWithText(fScoreRate, "SUPER GRIP BONUS");
+			AddScoreWithText(_baseScore * 1f, "SUPER GRIP BONUS");
 		}
 		else if(1 <= skill2Level && skill2Level < 6)
 		{
-			float friScoreRate = _baseScore * 0.5f;
-			AddScoreWithText(friScoreRate, "GRIP BONUS");
+			AddScoreWithText(_baseScore * 0.5f, "GRIP BONUS");
 		}
 	}
 	
@@ -2129,17 +2124,14 @@ public class PlayerControl : MonoBehaviour
 	
 	int CalculateGradeBonusScore()
 	{
-		float fScoreRate = _baseScore * _boardGradeBonusRate;
-		return (int)fScoreRate;
+		return (int)(_baseScore * _boardGradeBonusRate);
 	}
 	
 	int CalculateBoardBonusScore()
 	{
 		SnowboardItemData EquipedBoard  = DataManager.GetInstance().GetMyInventory().GetEquippedBoard();
 		
-		float fScoreRate = _baseScore * EquipedBoard.GetCsv()._BoardProperties.BonusScoreRate;
-		
-		return (int)fScoreRate;
+		return (int)(_baseScore * EquipedBoard.GetCsv()._BoardProperties.BonusScoreRate);
 	}
 	
 	int CalculateJudgeBonusScore(EConfirmJudgeResult judgeResult)
@@ -2164,8 +2156,7 @@ public class PlayerControl : MonoBehaviour
 	
 	int CalculateComboScore()
 	{
-		float fScoreRate = 0.1f * GetMultiplyerByCombo() * _baseScore;
-		return (int)fScoreRate;
+		return (int)(0.1f * GetMultiplyerByCombo() * _baseScore);
 	}
 	
 	int CalculateRemainDistanceBonus(float remainDistanceRate)
