@@ -934,7 +934,7 @@ public class PlayerControl : MonoBehaviour
 	{
 		_forwardVelocity += CalculateForwardVelocity();
 		_forwardVelocity = Vector3.ClampMagnitude(_forwardVelocity, _CurrentForwardMaxSpeed);
-		Vector3 Direction = GetPosition() + ((_currentVelocity + _forwardVelocity) * GetMoveDeltaTime() * 1f);
+		Vector3 NextPosition = GetPosition() + ((_currentVelocity + _forwardVelocity) * GetMoveDeltaTime() * 1f);
 		
 		ClampMaxSpeed();
 
@@ -942,12 +942,12 @@ public class PlayerControl : MonoBehaviour
 		{
 			Vector3 PullPoint = (_GrindingBoundary.transform.position - transform.position) * GetMoveDeltaTime() * 10f;
 			PullPoint += GetPosition();
-			PullPoint.z = Direction.z;
+			PullPoint.z = NextPosition.z;
 			SetPositionTo(PullPoint);
 		}
 		else
 		{
-			SetPositionTo(Direction);
+			SetPositionTo(NextPosition);
 		}
 
 	}
@@ -1210,11 +1210,11 @@ public class PlayerControl : MonoBehaviour
 
 	public float GetGroundHeight()
 	{
-		Vector3 fGroundStickingPoint = _GroundCheckerBegin.transform.position;
+		Vector3 vRayStart = _GroundCheckerBegin.transform.position;
 		
-		Vector3 vRayDir = _GroundStickingChecker.transform.position - fGroundStickingPoint;
-		float fMaxDist = Vector3.Distance(_GroundStickingChecker.transform.position, fGroundStickingPoint);
-		RaycastHit[] hits = Physics.RaycastAll(fGroundStickingPoint, vRayDir.normalized, fMaxDist);
+		Vector3 vRayDir = _GroundStickingChecker.transform.position - vRayStart;
+		float fMaxDist = Vector3.Distance(_GroundStickingChecker.transform.position, vRayStart);
+		RaycastHit[] hits = Physics.RaycastAll(vRayStart, vRayDir.normalized, fMaxDist);
 
 		for (int i = 0; i < hits.Length; i++)
 		{
