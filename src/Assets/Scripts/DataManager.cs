@@ -52,15 +52,15 @@ public class DataManager
     // 저장한 기록 지우기 
     public void DeleteSaveData()
     {
-        if ( false == Directory.Exists( _DataDirection ) )
+        if ( false == Directory.Exists( _DataDirectory ) )
         {
             return;
         }
-        DirectoryInfo TargetDirection = new DirectoryInfo( _DataDirection );
+        DirectoryInfo targetDirectory = new DirectoryInfo( _DataDirectory );
 
-        if ( null != (object)TargetDirection )
+        if ( null != targetDirectory )
         {
-            FileInfo[] Info = TargetDirection.GetFiles();
+            FileInfo[] Info = targetDirectory.GetFiles();
             if ( null != Info )
             {
                 for ( int i = 0; i < Info.Length; i++ )
@@ -71,11 +71,11 @@ public class DataManager
         }
     }
 
-    private void CreateDataDirection()
+    private void CreateDataDirectory()
     {
-        if ( false == Directory.Exists( _DataDirection ) )
+        if ( false == Directory.Exists( _DataDirectory ) )
         {
-            Directory.CreateDirectory( _DataDirection );
+            Directory.CreateDirectory( _DataDirectory );
         }
     }
 
@@ -109,7 +109,7 @@ public class DataManager
         return ret; 
     }
 
-    private string _DataDirection = Application.persistentDataPath + "/Data";
+    private string _DataDirectory = Application.persistentDataPath + "/Data";
 
     private LocalGameData _LocalGameData;
     public LocalGameData GetLocalGameData() { return _LocalGameData; }
@@ -161,7 +161,7 @@ public class DataManager
         _LocalGameData.LoadOption();
         _CsvManager.Init();
         _UserCsvManager.Init();
-        CreateDataDirection();
+        CreateDataDirectory();
         GetMyInventory().Init();
         ReloadData();
         InitBoardTitle();
