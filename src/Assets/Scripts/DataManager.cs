@@ -377,10 +377,9 @@ public class DataManager
         _unlockRewardList.Clear();
         for (int i = 0; i < 11; ++i)
         {
-            long boardKey = (long)i + 1;
             RewardItemInfo info = new RewardItemInfo();
             info.itemType = ERewardItemType.REWARD_BOARD;
-            info.itemID = (int)boardKey;
+            info.itemID = i + 1;
             _unlockRewardList.Add(info);
         }
     }
