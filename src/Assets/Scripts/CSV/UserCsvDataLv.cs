@@ -25,7 +25,7 @@ public class UserCsvDataLv
         int iToken = 0;
         _Lv = int.Parse(token[iToken++]);
         _NeedExp = int.Parse(token[iToken++]);
-        int _BoardIndex  = int.Parse(token[iToken++]);
-        float _Magnification  = float.Parse(token[iToken++]);
+        int boardIndex  = int.Parse(token[iToken++]);
+        float magnification  = float.Parse(token[iToken++]);
     }
 }
