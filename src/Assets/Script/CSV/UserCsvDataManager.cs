@@ -11,8 +11,7 @@ public class UserCsvDataManager
     
     private TextReader GetTextReaderToFile(string path)
 	{
-        TextReader textReader = new StringReader(Encoding.UTF8.GetString((UnityEngine.Resources.Load(path) as UnityEngine.TextAsset).bytes));
-		return textReader;
+        return new StringReader(Encoding.UTF8.GetString((UnityEngine.Resources.Load(path) as UnityEngine.TextAsset).bytes));
 	}
     public void Init()
     {

@@ -36,8 +36,7 @@ public class ItemCsvManager
     public static TextReader GetTextReaderToFile(string path)
     {
         string text = Encoding.UTF8.GetString((Resources.Load(path) as TextAsset).bytes);
-        TextReader reader = new StringReader(text);
-        return reader;
+        return new StringReader(text);
     }
 
     void LoadSkillLvCsvData()
@@ -1007,9 +1006,7 @@ public class MySnowboardData
 
     public List<SnowboardItemData> GetList()
     {
-        List<SnowboardItemData> list = new List<SnowboardItemData>(_BoardContainer._Boards.Values);
-
-        return list;
+        return new List<SnowboardItemData>(_BoardContainer._Boards.Values);
     }
 }
 
