@@ -5,10 +5,10 @@ public class CommandListData
 {
     List<CommandSet> _AllComboList = new List<CommandSet>();
 
-    public void CreateCommandSet(int state)
+    public void CreateCommandSet(int skillLevel)
     {
         CommandSet commandSet = new CommandSet();
-        commandSet.SetSkillLevel(state);
+        commandSet.SetSkillLevel(skillLevel);
         _AllComboList.Add(commandSet);
     }
 

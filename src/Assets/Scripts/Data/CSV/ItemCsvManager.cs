@@ -160,17 +160,16 @@ public class ItemCsvManager
                 {
                     string[] stringArray = line.Split(',');
                     int index = 0;
-                    int resouceID = System.Convert.ToInt32(stringArray[index++]);
+                    int resourceID = System.Convert.ToInt32(stringArray[index++]);
                     string boardName = stringArray[index++];
                     CommandListData commandData = new CommandListData();
                     int maxIndex = System.Convert.ToInt32(stringArray[index++]);
                     for(;index<stringArray.Length;index++)
                     {
-                        int state = System.Convert.ToInt32(stringArray[index]);
-                        commandData.CreateCommandSet(state);
+                        commandData.CreateCommandSet(System.Convert.ToInt32(stringArray[index]));
 
                     }
-                    _boardCommandDictionary.Add(resouceID, commandData);
+                    _boardCommandDictionary.Add(resourceID, commandData);
                 }
                 count++;
 
