@@ -20,7 +20,7 @@ public class CommandPlayer : MonoBehaviour
 	private bool _invoked = false;
 	private bool _isPlaying = false;
 	private bool _isCommandPlay = false;
-	private bool _isCommandPlaySuceess = false;
+	private bool _isCommandPlaySuccess = false;
 
 
 	private EConfirmJudgeResult _finalJudgeResult;
@@ -281,7 +281,7 @@ public class CommandPlayer : MonoBehaviour
 		{
 			_invoked = false;
 
-			_PlayerControl.GetTutorialSystem().SkillSuccess(_FinishCommandInput && _isCommandPlaySuceess);
+			_PlayerControl.GetTutorialSystem().SkillSuccess(_FinishCommandInput && _isCommandPlaySuccess);
 
 			SetFinishedCommandInput(false);
 
@@ -335,12 +335,12 @@ public class CommandPlayer : MonoBehaviour
 
 	public bool IsCommandPlaySuccess( )
 	{
-		return _isCommandPlaySuceess;
+		return _isCommandPlaySuccess;
 	}
 
 	private void SetCommandPlaySuccess( bool isSuccess )
 	{
-		_isCommandPlaySuceess = isSuccess;
+		_isCommandPlaySuccess = isSuccess;
 	}
 	
 	private void ResetFinalJudgeResult()
@@ -433,8 +433,8 @@ public class CommandPlayer : MonoBehaviour
 
 		if (_SoundEnabled)
 		{
-			int temp = _CurrentCommandSet._CurrentIndex % 10; // 크지않은..그냥 0x01이나 1~4정도 갖는ㄴ값으로 고 ㅎ
-			_PlayerControl.GetEffectSoundPlayer().PlayCommandSound((ECommandSound)temp, 1.0f);
+			int soundIndex = _CurrentCommandSet._CurrentIndex % 10; // 크지않은..그냥 0x01이나 1~4정도 갖는ㄴ값으로 고 ㅎ
+			_PlayerControl.GetEffectSoundPlayer().PlayCommandSound((ECommandSound)soundIndex, 1.0f);
 		}
 
 		if ( JudgeKeyInput( keyType ) )
@@ -581,7 +581,7 @@ public class CommandPlayer : MonoBehaviour
 				}
 
 				//지금은 임시로 판정 결과에 사운드 출력. (EEFFECT_JUDGE_NOT_BAD, EEFFECT_JUDGE_GOOD, EEFFECT_JUDGE_GREAT 순으로 v)
-				resultEffectSound = (eEffectSound)(12 + (int)_finalJudgeResult);
+				resultEffectSound = (eEffectSound)((int)eEffectSound.EFFECT_JUDGE_FAILURE + (int)_finalJudgeResult);
 
 				// 성공.
 				isSucceeded = true;
@@ -605,7 +605,7 @@ public class CommandPlayer : MonoBehaviour
 			//지금은 임시로 판정 결과에 사운드 출력. (EEFFECT_JUDGE_NOT_BAD, EEFFECT_JUDGE_GOOD, EEFFECT_JUDGE_GREAT 순으로 v)
 			_PlayerControl.GetEffectSoundPlayer().PlayNotDuplicatedSound( resultEffectSound, 1.0f );
 
-			DataManager.GetInstance().AddJudgementCount((EConfirmJudgeResult)_finalJudgeResult);
+			DataManager.GetInstance().AddJudgementCount(_finalJudgeResult);
 		}
 
 		return isSucceeded;
@@ -731,9 +731,7 @@ public class CommandPlayer : MonoBehaviour
 	public CommandSet GetRandomCommandFromToMax( int iFrom, int iNum )
 	{
 		int rand = UnityEngine.Random.Range(iFrom, iNum);
-		CommandSet targetCommandSrc = GetCommandFromAllList(rand);
-		
-		return targetCommandSrc;
+		return GetCommandFromAllList(rand);
 	}
 
 	private void IncreaseCombo()
