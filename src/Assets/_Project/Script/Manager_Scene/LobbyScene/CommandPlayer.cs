@@ -95,7 +95,7 @@ public class CommandPlayer : MonoBehaviour
 						{
 							CommandFailed( );
 						}
-						else if ( (int)_equippedBoard.GetCsv()._BoardProperties._BoardGrade > 2 )
+						else if ( (int)_equippedBoard.GetCsv()._BoardProperties._BoardGrade > (int)EBoardGrade.B_PLUS )
 						{
 							if ( !HasMoreKey( ) )
 							{
@@ -311,11 +311,11 @@ public class CommandPlayer : MonoBehaviour
 		{
 			_isCommandPlay = true;
 
-			if(((int)_equippedBoard.GetCsv()._BoardProperties._BoardGrade) >= 5)
+			if(((int)_equippedBoard.GetCsv()._BoardProperties._BoardGrade) >= (int)EBoardGrade.S)
 			{
 				_PlayerControl.SetMoveSpeed( 0.1f );
 			}
-			else if (((int)_equippedBoard.GetCsv()._BoardProperties._BoardGrade) >= 4)
+			else if (((int)_equippedBoard.GetCsv()._BoardProperties._BoardGrade) >= (int)EBoardGrade.A_PLUS)
 			{
 				_PlayerControl.SetMoveSpeed(0.11f);
 			}
@@ -446,7 +446,7 @@ public class CommandPlayer : MonoBehaviour
 		}
 		else
 		{
-			if ( (int)_equippedBoard.GetCsv()._BoardProperties._BoardGrade > 2 )
+			if ( (int)_equippedBoard.GetCsv()._BoardProperties._BoardGrade > (int)EBoardGrade.B_PLUS )
 			{
 				CommandFailed( );
 			}
