@@ -130,8 +130,7 @@ public class CommandViewer : MonoBehaviour {
 
 	CommandItem GetCommandItem(int Index)
 	{
-		CommandItem item = _CommandObjectPool[Index].GetComponent<CommandItem>();
-		return item;
+		return _CommandObjectPool[Index].GetComponent<CommandItem>();
 	}
 
 	Vector3 GetAnchorPosition()
@@ -226,8 +225,8 @@ public class CommandViewer : MonoBehaviour {
 	{
 		if(_isCommandPlayCountdown)
 		{
-			float distancePerFrame = _playerControl.DirectionAppliedCurrentPositionInPipe();
-			float percentage = distancePerFrame / 0.2f;
+			float positionInPipe = _playerControl.DirectionAppliedCurrentPositionInPipe();
+			float percentage = positionInPipe / 0.2f;
 			float value = 1f - percentage;
 
 			CountdownGauge.value = value;
@@ -333,7 +332,7 @@ public class CommandViewer : MonoBehaviour {
 		int remainPower = _commandKeyCount * 10;
 		RemainCommandKeyCountLabel.text = "POWER " + remainPower.ToString();
 
-		float remainPowerPercentage = (float)remainPower / 100f;
+		float remainPowerPercentage = remainPower / 100f;
 		if(1f < remainPowerPercentage)
 		{
 			remainPowerPercentage = 1f;
