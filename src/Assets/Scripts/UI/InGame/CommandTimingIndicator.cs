@@ -58,15 +58,15 @@ public class CommandTimingIndicator : MonoBehaviour {
 		if (val > 1.0f) val = 1.0f;
 		else if (val < 0.0f) val = 0.0f;
 
-		float val2 = 1.0f;
-		val2 -= val;
+		float remainRatio = 1.0f;
+		remainRatio -= val;
 
 		float minValue = 0.8f;
 		float maxValue = 2.5f;
 
 		_circleScale = maxValue;
-		if (val2 > 0.0f) {
-			_circleScale = val2 * (maxValue - minValue) + minValue;
+		if (remainRatio > 0.0f) {
+			_circleScale = remainRatio * (maxValue - minValue) + minValue;
 		}
 
 		_Circle.transform.localScale = Vector3.one * _circleScale;
