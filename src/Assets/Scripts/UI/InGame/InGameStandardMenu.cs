@@ -12,8 +12,8 @@ public class InGameStandardMenu : MonoBehaviour {
 	void Start () {
 		_playerControl = SnowboardDefinitions.GetPlayerController();
 
-		SnowboardItemData equipedBoard = DataManager.GetInstance().GetMyInventory().GetEquippedBoard();
-		if (equipedBoard.IsMaster)
+		SnowboardItemData equippedBoard = DataManager.GetInstance().GetMyInventory().GetEquippedBoard();
+		if (equippedBoard.IsMaster)
 		{
 			NGUITools.SetActive(RemainTitleLabel.gameObject, false);
 			NGUITools.SetActive(MasterIconSprite.gameObject, true);
