@@ -23,7 +23,7 @@ namespace PlayerState
       return true;
     }
 
-    public virtual bool ExitState(PlayerControl COntroller)
+    public virtual bool ExitState(PlayerControl Controller)
     {
       return true;
     }
