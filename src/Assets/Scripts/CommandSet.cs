@@ -10,7 +10,6 @@ public class CommandSet {
 	private bool _Succeeded = false;
 	private bool _Miss = false;
 	
-	// new
 	public List<ECommandKeyType> _KeyList = new List<ECommandKeyType>();
 	private int			_skillLevel	= 1 ;
 	
