@@ -12,12 +12,11 @@ public class LobbyRankList : MonoBehaviour
     {
         UIToggle activeToggle = UIToggle.GetActiveToggle(1); // 1은 슬롯이 5개 + 스크롤바 0번 레벨이니까 1번이 토글이다.
 
-        UIToggle realToggle = activeToggle;
-        if( null != realToggle )
+        if( null != activeToggle )
         {
-            if (_TabIndex != realToggle.GetComponent<ButtonData>()._TabIndex)
+            if (_TabIndex != activeToggle.GetComponent<ButtonData>()._TabIndex)
             {
-                _TabIndex = realToggle.GetComponent<ButtonData>()._TabIndex;
+                _TabIndex = activeToggle.GetComponent<ButtonData>()._TabIndex;
             }
         }
 	}
