@@ -29,8 +29,7 @@ public class LobbyUserInfoPopup : MonoBehaviour
         _SaySomething.text = _QueriedUserInfo.comment;
         _Name.text = _QueriedUserInfo.ID;
 
-        float percent = _QueriedUserInfo.BonusPercent;
-        _BonusRate.text = ( (int)percent ).ToString();
+        _BonusRate.text = _QueriedUserInfo.BonusPercent.ToString();
 
         _SocialPoint.text = _QueriedUserInfo.SocialPoint.ToString();
         _TheTitle.text = _QueriedUserInfo.theTitle;
