@@ -22,11 +22,9 @@ public class BagDeckItemSlot : BagItemSlot
             return;
         }
 
-        int skuNameInteger = itemData._ID;
-
         //보드 착용
         MyInventory inventory = DataManager.GetInstance().GetMyInventory();
-        inventory.EquipBoard(skuNameInteger);
+        inventory.EquipBoard(itemData._ID);
 
         //아이템 다시 표시
         GetItemStorage().UpdateSlotsWithItems();
