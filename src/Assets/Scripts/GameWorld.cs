@@ -60,19 +60,19 @@ public class GameWorld : MonoBehaviour {
         GameObject stageMaker = (GameObject)GameObject.Instantiate(_StageMakerType, Vector3.zero, Quaternion.identity);
         stageMaker.transform.parent = this.transform;
 
-        bool forceToCreateSetJumper = false;
+        bool isLightOn = false;
         if (stageIndex == 1)
         {
             // special task only for second stage
             int dice = Random.Range(0, 100);
             if (dice < 70)
             {
-                forceToCreateSetJumper = true;
+                isLightOn = true;
             }
         }
 
         _stageMaker = stageMaker.GetComponent<StageMaker>();
-        _stageMaker.CreateStage(stageIndex, forceToCreateSetJumper);
+        _stageMaker.CreateStage(stageIndex, isLightOn);
     }
 
     public StageMaker GetStageMaker()
@@ -121,8 +121,7 @@ public class GameWorld : MonoBehaviour {
         if (!_isClearStage)
         {
             _isClearStage = true;
-            int total_score = SnowboardDefinitions.GetPlayerController().GetPlayerInfoSystem().GetTotalScore();
-            DataManager.GetInstance().SetLastGameScore(total_score);
+            DataManager.GetInstance().SetLastGameScore(SnowboardDefinitions.GetPlayerController().GetPlayerInfoSystem().GetTotalScore());
             DataManager.GetInstance().ChangeScene("Result");
         }
     }
