@@ -107,7 +107,7 @@ public class MapCreator : MonoBehaviour
     return info;
   }
 
-  private void NewPreparePartsList()
+  private void PreparePartsList()
   {
     for (int i = 0; i < _MapPackageComponent._StartPart.Length; ++i)
     {
@@ -192,7 +192,7 @@ public class MapCreator : MonoBehaviour
 
   private void BuildMap()
   {
-    NewPreparePartsList();
+    PreparePartsList();
     DisposeOnlyStartParts();
     if (_PreBuiltMap)
     {
