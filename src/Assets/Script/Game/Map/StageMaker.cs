@@ -77,8 +77,7 @@ public class StageMaker : MonoBehaviour
       GameObject light = GameObject.FindGameObjectWithTag(SnowboardDefinitions.TAG_MAIN_LIGHT);
       if(light.GetComponent<Light>())
       {
-        Quaternion rotation = Quaternion.Euler(batch._LightRotation.x, batch._LightRotation.y, batch._LightRotation.z);
-        light.transform.rotation = rotation;
+        light.transform.rotation = Quaternion.Euler(batch._LightRotation.x, batch._LightRotation.y, batch._LightRotation.z);
       }
       
       return true;
