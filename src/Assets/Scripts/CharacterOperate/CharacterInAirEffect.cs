@@ -23,23 +23,20 @@ public class CharacterInAirEffect : MonoBehaviour {
 
 		MyTailItemData equippedTail = DataManager.GetInstance().GetMyInventory().GetEquippedTail();
 
-		string lhandname = _LHandName;
-		string rhandname = _RHandName;
-
-		EffectObjectBase tailLHandEffectObjecct = _TailPackage.GetLHandEffect(equippedTail._ItemID);
-		EffectObjectBase tailRHandEffectObjecct = _TailPackage.GetRHandEffect(equippedTail._ItemID);
+		EffectObjectBase tailLHandEffectObject = _TailPackage.GetLHandEffect(equippedTail._ItemID);
+		EffectObjectBase tailRHandEffectObject = _TailPackage.GetRHandEffect(equippedTail._ItemID);
 
 		if( equippedTail._ItemID > _TailPackage._EffectsSet.Length - 1 )
 			equippedTail._ItemID  = _TailPackage._EffectsSet.Length - 1;
 
 		if (_LHandName.Length > 0)
 		{
-			_ActivatedLHandEffect = SnowboardUtil.CreateEffectAndAttachToHand(character.transform, lhandname, tailLHandEffectObjecct);
+			_ActivatedLHandEffect = SnowboardUtil.CreateEffectAndAttachToHand(character.transform, _LHandName, tailLHandEffectObject);
 		}
 
 		if (_RHandName.Length > 0)
 		{
-			_ActivatedRHandEffect = SnowboardUtil.CreateEffectAndAttachToHand(character.transform, rhandname, tailRHandEffectObjecct);
+			_ActivatedRHandEffect = SnowboardUtil.CreateEffectAndAttachToHand(character.transform, _RHandName, tailRHandEffectObject);
 		}
 	}
 
