@@ -17,7 +17,7 @@ public class MapAdditionalInfo : MonoBehaviour
             gameObject.GetComponent<MeshRenderer>().receiveShadows = true;
         }
     }
-    private void EnableAllRenderes( GameObject obj )
+    private void EnableAllRenderers( GameObject obj )
     {
         if ( null == obj ) return; 
         if ( null != obj.GetComponent<MeshRenderer>() )
@@ -28,15 +28,14 @@ public class MapAdditionalInfo : MonoBehaviour
         {
             for ( int i = 0; i < obj.transform.childCount; i++ )
             {
-                EnableAllRenderes(obj.transform.GetChild(i).gameObject);
+                EnableAllRenderers(obj.transform.GetChild(i).gameObject);
             }
         }
     }
     bool _RendererEnabled = true;
     void Update()
     {
-        PlayerControl playerControl = _PlayerControl;
-        float distance = transform.position.z - playerControl.transform.position.z;
+        float distance = transform.position.z - _PlayerControl.transform.position.z;
 
         // 뒤로 이동하는 놈은 평가하지 않음.
         if (distance < -150.0f && false == _AddedForRecycle && false == _DisposablePart)
