@@ -11,12 +11,12 @@ public class NGUICamera : MonoBehaviour
     {
         if ( Screen.height > 0 )
         {
-            float deviceWidthByHeight = 16.0f / 9;
-            float deviceWidth = (float)Screen.width / Screen.height;
-            if ( deviceWidth > 0 )
+            float designAspect = 16.0f / 9;
+            float deviceAspect = (float)Screen.width / Screen.height;
+            if ( deviceAspect > 0 )
             {
                 GetComponent<Camera>().backgroundColor = Color.black;
-                GetComponent<Camera>().orthographicSize = deviceWidthByHeight / deviceWidth; }
+                GetComponent<Camera>().orthographicSize = designAspect / deviceAspect; }
         }
     }
     
