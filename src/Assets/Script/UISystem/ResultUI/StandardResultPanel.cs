@@ -28,8 +28,7 @@ public class StandardResultPanel : MonoBehaviour
 
 		if(DataManager.GetInstance().GetPrevScene() == "MainGame")
 		{
-			PlayerData.PlayerStatusData status = DataManager.GetInstance().GetPlayerData().GetStatusData();
-			status.IncreaseGamePlayTimes();
+			DataManager.GetInstance().GetPlayerData().GetStatusData().IncreaseGamePlayTimes();
 		}
 
 		CalculateReward();
@@ -54,7 +53,7 @@ public class StandardResultPanel : MonoBehaviour
 		else
 		{
 			NGUITools.SetActive(BoardMasterIcon.gameObject, false);
-			float clear = (float)_equippedBoard.GetClearPlayedCommandIndex() / (float)(_equippedBoard.GetCommandList().GetAllComboList().Count);
+			float clear = (float)_equippedBoard.GetClearPlayedCommandIndex() / _equippedBoard.GetCommandList().GetAllComboList().Count;
 			int percent = (int)(clear * 100);
 			BoardClearPercentLabel.text = percent.ToString() + " %";
 			BoardClearInfoObject.SetActive(true);
@@ -80,8 +79,7 @@ public class StandardResultPanel : MonoBehaviour
 		if(_StartAnimation)
 		{
 			_Lerp += Time.deltaTime * 1f;
-			float value = Mathf.Lerp(_FromExp, _ToExp, _Lerp);
-			_ExpSlider.value = value;
+			_ExpSlider.value = Mathf.Lerp(_FromExp, _ToExp, _Lerp);
 
 			int num = (int)Mathf.Lerp(0, _ToScore, _Lerp);
 			_ScoreLabel.text = num.ToString();
@@ -110,8 +108,7 @@ public class StandardResultPanel : MonoBehaviour
 
 	UserCsvDataLv GetNextLevel(int CurrentLevel)
 	{
-		UserCsvDataLv NextStat = DataManager.GetInstance().GetUserCsvDataManager().GetUserCsvDataLv(CurrentLevel+1);
-		return NextStat;
+		return DataManager.GetInstance().GetUserCsvDataManager().GetUserCsvDataLv(CurrentLevel+1);
 	}
 	void CalculateReward()
 	{
