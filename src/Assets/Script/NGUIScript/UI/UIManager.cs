@@ -132,16 +132,14 @@ public class UIManager : MonoBehaviour
 	string GetTime(float fTime)
 	{
 		int iTime = (int)fTime;
-		int iMinuite = iTime / 60;
+		int iMinute = iTime / 60;
 		int iSecond = iTime % 60;
 
 		float fMilliSecond = fTime * 1000.0f;
 		fMilliSecond %= 1000.0f;
 		fMilliSecond /= 10.0f;
 
-		string strMessage = string.Format("{0:00}:{1:00}:{2:00}", iMinuite, iSecond, fMilliSecond);
-		
-		return strMessage;
+		return string.Format("{0:00}:{1:00}:{2:00}", iMinute, iSecond, fMilliSecond);
 	}
 
 	public void UpdateBoosterIconPos(Vector3 vPos)
