@@ -100,7 +100,7 @@ public class TutorialSystem : MonoBehaviour
 
 	void SetupTutorials()
 	{
-		ATutorial tutorial = (ATutorial)gameObject.AddComponent<BasicTutorial>();
+		ATutorial tutorial = gameObject.AddComponent<BasicTutorial>();
 		tutorial.SetName(BASIC_TUTORIAL);
 		AddTutorial(tutorial);
 	}
