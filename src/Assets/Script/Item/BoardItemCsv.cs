@@ -16,6 +16,6 @@ public class BoardItemCsv : ItemCsvBase
         _BoardProperties.BonusScoreRate     = float.Parse(token[iStartPoint++]);
         _BoardProperties.ResourceIndex      = int.Parse(token[iStartPoint++]);
         // ItemCsvManager.Init loads the command lists first
-        _BoardProperties._CommandListData   = DataManager.GetInstance().GetCsvManager().FindBoardCommanList(_BaseProperties._ItemID);
+        _BoardProperties._CommandListData   = DataManager.GetInstance().GetCsvManager().FindBoardCommandList(_BaseProperties._ItemID);
     }
 }

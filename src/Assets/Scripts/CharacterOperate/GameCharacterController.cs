@@ -12,7 +12,7 @@ public class GameCharacterController : MonoBehaviour {
 
 	private CharacterInAirEffect	_InAirEffector;
 	
-	public Animator GetSKillAnimator() {
+	public Animator GetSkillAnimator() {
 		return _SkillAnimator;
 	}
 

@@ -22,11 +22,11 @@ public class LobbyUISystem : MonoBehaviour
         ShowLobbyPanel(true);
         ShowStandardGame(true);
         NGUITools.SetActive(_CommonPopup.gameObject, true);
-        ShowCommonPoupBack(false);
+        ShowCommonPopupBack(false);
 
         if (DataManager.GetInstance().GetPlayerData().GetStatusData().GetGamePlayTimes() == 0)
         {
-            ForceStartingStandarGame();
+            ForceStartingStandardGame();
         }
 	}
 
@@ -91,7 +91,7 @@ public class LobbyUISystem : MonoBehaviour
         }
     }
 
-    public void ForceStartingStandarGame()
+    public void ForceStartingStandardGame()
     {
         ConsumePlayCouponAndGoStandardGame( true );
     }
@@ -128,7 +128,7 @@ public class LobbyUISystem : MonoBehaviour
         }
         else if (!hasEnoughCoupon)
         {
-            ShowCommonPoupMessage(Localization.Get("DESC_YOU_HAVE_NO_COUPONS"));
+            ShowCommonPopupMessage(Localization.Get("DESC_YOU_HAVE_NO_COUPONS"));
         }
 
         return false;
@@ -168,25 +168,25 @@ public class LobbyUISystem : MonoBehaviour
         SetupMyCharacterOnLobbyController();
     }
 
-    private void ShowCommonPoupBack(bool val)
+    private void ShowCommonPopupBack(bool val)
     {
         _CommonPopup.GetComponent<CommonPopupPanel>().ShowBack(val);
     }
 
     public void OpenCommonPopup()
     {
-        ShowCommonPoupBack(true);
+        ShowCommonPopupBack(true);
     }
 
-    public void ShowCommonPoupMessage(string message)
+    public void ShowCommonPopupMessage(string message)
     {
-        ShowCommonPoupBack(true);
+        ShowCommonPopupBack(true);
         _CommonPopup.AddMessage(message, EMessageType.MESSAGE_COMMON, null, false, false);
     }
 
     public void CloseCommonPopup()
     {
-        ShowCommonPoupBack(false);
+        ShowCommonPopupBack(false);
     }
 
     private void QuitGameForAndroid(bool val)

@@ -174,17 +174,17 @@ public class PlayerData
         
         public void FullyChargeCouponNum()
         {
-            _PlayCouponNum = GetMaxCounponNumByCurrentPlayTimes();
+            _PlayCouponNum = GetMaxCouponNumByCurrentPlayTimes();
         }
 
-        public int GetMaxCounponNumByCurrentPlayTimes()
+        public int GetMaxCouponNumByCurrentPlayTimes()
         {
             return DataManager.GetInstance().GetUserCsvDataManager().GetUserCsvDataPlayTimes().GetPlayCouponNum();
         }
 
         public bool HasMaximumOfCoupons()
         {
-            return GetMaxCounponNumByCurrentPlayTimes() == GetPlayCouponNum();
+            return GetMaxCouponNumByCurrentPlayTimes() == GetPlayCouponNum();
         }
 
         public void SetLastCouponRechargeTime(DateTime dateTime)
@@ -266,7 +266,7 @@ public class PlayerData
             return _HighestCombo;
         }
 
-        public void SetUlockShop(bool val)
+        public void SetUnlockShop(bool val)
         {
             _UnlockShop = val;
         }
@@ -288,7 +288,7 @@ public class PlayerData
         {
             _LastConnectionTime = val;
         }
-        public DateTime GetLastConnectionSeconds()
+        public DateTime GetLastConnectionTime()
         {
             return _LastConnectionTime;
         }

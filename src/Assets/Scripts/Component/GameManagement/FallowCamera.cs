@@ -50,7 +50,7 @@ public class FallowCamera : MonoBehaviour
 		_FovSpeed = speed;
 	}
 
-	public void ReturnToDefulatFov()
+	public void ReturnToDefaultFov()
 	{
 		_TargetFov = _DefaultFov;
 	}

@@ -270,7 +270,7 @@ public class PlayerControl : MonoBehaviour
 		_RollFrom = _MainActorRoll.transform.rotation;
 		_RollDestination = _MainActorRoll.transform.rotation;
 		SetupCharacterAndBoard();
-		_CharacterController.GetSKillAnimator().avatar = GetAnimator().avatar;
+		_CharacterController.GetSkillAnimator().avatar = GetAnimator().avatar;
 
 		_EffectSoundPlayer.Init();
 
@@ -873,7 +873,7 @@ public class PlayerControl : MonoBehaviour
 		{
 			_isJumping = false;
 			SnowboardDefinitions.GetMainCamera()._CamGameMode = true;
-			SnowboardDefinitions.GetMainCamera().ReturnToDefulatFov();
+			SnowboardDefinitions.GetMainCamera().ReturnToDefaultFov();
 			return true;
 		}
 		return false;
@@ -1483,7 +1483,7 @@ public class PlayerControl : MonoBehaviour
 	void OnSequenceStopEvent() 
 	{
 		_FreezeMode = false;
-        SnowboardDefinitions.GetMainCamera().ReturnToDefulatFov();
+        SnowboardDefinitions.GetMainCamera().ReturnToDefaultFov();
 	}
 
 	public void ShowTutorialText(string text)
@@ -1562,7 +1562,7 @@ public class PlayerControl : MonoBehaviour
 	}
 	
 	EConfirmJudgeResult _finalJudgeResult;
-	public void OnConfirmmJudgement(EConfirmJudgeResult Result)
+	public void OnConfirmJudgement(EConfirmJudgeResult Result)
 	{
 		_finalJudgeResult = Result;
 	}
@@ -1570,7 +1570,7 @@ public class PlayerControl : MonoBehaviour
 	//score calculation
 	 
 	 
-	public int GetMultiplyerByCombo()
+	public int GetMultiplierByCombo()
 	{
 		int CurrentComboCount = GetCommandPlayer().GetComboCount();
 		int ComboMultiplyer = 0;
@@ -1623,12 +1623,12 @@ public class PlayerControl : MonoBehaviour
 
 	public void PlaySkillAnim(string triggerName)
 	{
-		_CharacterController.GetSKillAnimator().SetTrigger(triggerName);
+		_CharacterController.GetSkillAnimator().SetTrigger(triggerName);
 	}
 	
 	public void PlaySkillAnim(eSide side)
 	{
-		_CharacterController.GetSKillAnimator().SetInteger("Side", (int)side);
+		_CharacterController.GetSkillAnimator().SetInteger("Side", (int)side);
 	}
 
 	EJumpSkillType _ReservedSkillJumpType = EJumpSkillType.SKILL_NONE;
@@ -2156,7 +2156,7 @@ public class PlayerControl : MonoBehaviour
 	
 	int CalculateComboScore()
 	{
-		return (int)(0.1f * GetMultiplyerByCombo() * _baseScore);
+		return (int)(0.1f * GetMultiplierByCombo() * _baseScore);
 	}
 	
 	int CalculateRemainDistanceBonus(float remainDistanceRate)

@@ -180,7 +180,7 @@ public class ItemCsvManager
 
     }
 
-    public CommandListData FindBoardCommanList(int boardID)
+    public CommandListData FindBoardCommandList(int boardID)
     {
         if (_boardCommandDictionary.ContainsKey(boardID))
             return _boardCommandDictionary[boardID];

@@ -66,7 +66,7 @@ public class CommandViewer : MonoBehaviour {
 			ShowCombo(0);
 		}
 		else {
-			ShowComboMultiplier(_playerControl.GetMultiplyerByCombo());
+			ShowComboMultiplier(_playerControl.GetMultiplierByCombo());
 		}
 
 		UpdateCommandPlayCountdown();

@@ -597,7 +597,7 @@ public class CommandPlayer : MonoBehaviour
 				isSucceeded = false;
 			}
 
-			_PlayerControl.OnConfirmmJudgement( _finalJudgeResult );
+			_PlayerControl.OnConfirmJudgement( _finalJudgeResult );
 
 			// 연출 코드는 판정이 실행되는 곳에 넣을 것
 			_CommandViewer.GetEffectPlayer().PlayEffect( _finalJudgeResult );
