@@ -44,7 +44,7 @@ public class RideTests : GameTest
         Transform[] parts = UnityEngine.Object.FindObjectsOfType(typeof(MapAdditionalInfo)).Select(p => ((Component)p).transform).OrderBy(p => p.position.z).ToArray();
         Assert.Equal(9, parts.Length);
         Assert.Equal(8 * 29.99f, parts[8].position.z, 2);
-        bool lightOn = (bool)Field(UnityEngine.Object.FindObjectOfType<MapCreator>(), "_isLIghtOn");
+        bool lightOn = (bool)Field(UnityEngine.Object.FindObjectOfType<MapCreator>(), "_isLightOn");
         Assert.All(parts, p => Assert.Equal(lightOn, p.FindChild("Lamp").gameObject.activeSelf));
         Assert.True(Shown("InGameMenuPanel/Ready") && !Shown("InGameMenuPanel/Start"));
 

@@ -100,7 +100,7 @@ public class LobbyUISystem : MonoBehaviour
     {
         MyInventory inven = DataManager.GetInstance().GetMyInventory();
         PlayerData player = DataManager.GetInstance().GetPlayerData();
-        SnowboardItemData board = inven.GetEquippedBoard(); ;
+        SnowboardItemData board = inven.GetEquippedBoard();
 
         int playCoupons = player.GetGameStatusData().GetPlayCouponNum();
 

@@ -27,11 +27,11 @@ public class MapCreator : MonoBehaviour
   private GameObject _BehindPart;
   private bool _PreBuiltMap = true;
   private bool _InfiniteMap = true;
-  bool _isLIghtOn = false;
+  bool _isLightOn = false;
   public void Init(GameObject mapPackage, GameObject itemBatcher, bool isLightOn)
   {
     _MapPackage = mapPackage;
-    _isLIghtOn = isLightOn;
+    _isLightOn = isLightOn;
 	}
 
   // Use this for initialization
@@ -94,7 +94,7 @@ public class MapCreator : MonoBehaviour
       {
         mapPart.GetComponent<MapAdditionalInfo>().SetDisposablePart(true);
       }
-      mapPart.GetComponent<MapAdditionalInfo>().ShowLight(_isLIghtOn);
+      mapPart.GetComponent<MapAdditionalInfo>().ShowLight(_isLightOn);
     }
   }
 

@@ -179,7 +179,7 @@ public class MyBag : MonoBehaviour
             return new List<ItemDataBase>();
         }
 
-        return _ItemDataList.GetRange(start, howMany);;
+        return _ItemDataList.GetRange(start, howMany);
     }
 
     private void GoToNextPage()
