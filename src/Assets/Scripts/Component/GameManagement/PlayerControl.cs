@@ -236,7 +236,7 @@ public class PlayerControl : MonoBehaviour
 
 	void UpdateUserGameData()
 	{
-		SnowboardItemData     EquipedBoard  = DataManager.GetInstance().GetMyInventory().GetEquippedBoard();
+		SnowboardItemData     EquippedBoard  = DataManager.GetInstance().GetMyInventory().GetEquippedBoard();
 		CharacterItemData    MainCharacter = DataManager.GetInstance().GetMyInventory().GetEquippedCharacter();
 	}
 
@@ -1573,42 +1573,42 @@ public class PlayerControl : MonoBehaviour
 	public int GetMultiplierByCombo()
 	{
 		int CurrentComboCount = GetCommandPlayer().GetComboCount();
-		int ComboMultiplyer = 0;
+		int ComboMultiplier = 0;
 		
 		if (CurrentComboCount> 35)
 		{
-			ComboMultiplyer = 40;
+			ComboMultiplier = 40;
 		}
 		else if (CurrentComboCount > 30)
 		{
-			ComboMultiplyer = 35;
+			ComboMultiplier = 35;
 		}
 		else if (CurrentComboCount > 25)
 		{
-			ComboMultiplyer = 30;
+			ComboMultiplier = 30;
 		}
 		else if (CurrentComboCount > 20)
 		{
-			ComboMultiplyer = 25;
+			ComboMultiplier = 25;
 		}
 		else if (CurrentComboCount > 15)
 		{
-			ComboMultiplyer = 20;
+			ComboMultiplier = 20;
 		}
 		else if (CurrentComboCount > 10)
 		{
-			ComboMultiplyer = 13;
+			ComboMultiplier = 13;
 		}
 		else if (CurrentComboCount > 5)
 		{
-			ComboMultiplyer = 8;
+			ComboMultiplier = 8;
 		}
 		else if (CurrentComboCount > 0)
 		{
-			ComboMultiplyer = 5;
+			ComboMultiplier = 5;
 		}
 		
-		return ComboMultiplyer;
+		return ComboMultiplier;
 	}
 	
 	void FinishCommandSuccess()
@@ -2064,8 +2064,8 @@ public class PlayerControl : MonoBehaviour
 	float _boardGradeBonusRate;
 	void InitScore()
 	{
-		SnowboardItemData EquipedBoard  = DataManager.GetInstance().GetMyInventory().GetEquippedBoard();
-		_boardGradeBonusRate = DataManager.GetInstance().GetBonusScoreRateByBoardGrade(EquipedBoard.GetCsv()._BoardProperties._BoardGrade);
+		SnowboardItemData EquippedBoard  = DataManager.GetInstance().GetMyInventory().GetEquippedBoard();
+		_boardGradeBonusRate = DataManager.GetInstance().GetBonusScoreRateByBoardGrade(EquippedBoard.GetCsv()._BoardProperties._BoardGrade);
 	}
 
 	public void SetBaseScore(int jumpLevel)
@@ -2129,9 +2129,9 @@ public class PlayerControl : MonoBehaviour
 	
 	int CalculateBoardBonusScore()
 	{
-		SnowboardItemData EquipedBoard  = DataManager.GetInstance().GetMyInventory().GetEquippedBoard();
+		SnowboardItemData EquippedBoard  = DataManager.GetInstance().GetMyInventory().GetEquippedBoard();
 		
-		return (int)(_baseScore * EquipedBoard.GetCsv()._BoardProperties.BonusScoreRate);
+		return (int)(_baseScore * EquippedBoard.GetCsv()._BoardProperties.BonusScoreRate);
 	}
 	
 	int CalculateJudgeBonusScore(EConfirmJudgeResult judgeResult)
