@@ -128,7 +128,7 @@ public class StandardPanel : MonoBehaviour
 			LastRewardBoardGradeIconPack.ShowGrade(itemData.GetCsv()._BoardProperties._BoardGrade);
 			NGUITools.SetActive(LastRewardBoardGradeIconPack.gameObject, true);
 
-			float clearPercent = (float)itemData.GetClearPlayedCommandIndex() / (float)itemData.GetCommandList().GetAllComboList().Count;
+			float clearPercent = (float)itemData.GetClearPlayedCommandIndex() / itemData.GetCommandList().GetAllComboList().Count;
 			int intClearPercent = (int)(clearPercent * 100.0f);
 			LastRewardBoardClearPercent.text = "CLEAR " + intClearPercent + "%";
 
