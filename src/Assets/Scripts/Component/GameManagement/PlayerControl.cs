@@ -1315,7 +1315,6 @@ public class PlayerControl : MonoBehaviour
 	
 	public Vector3 CalculateForwardVelocity()
 	{
-		
 		Vector3 FinalVelocity = Vector3.forward * GetMoveDeltaTime();
 		
 		if( IsGrinding() )
