@@ -47,9 +47,11 @@ public class UIManager : MonoBehaviour
 			return;
 		}
 
+		UpdateBoosterPosInterpolate();
+
 		if(_BoostLerp <= 1)
 		{
-			_BoostLerp += Time.fixedDeltaTime * 5f;
+			_BoostLerp += Time.deltaTime * 5f;
 
 			_BoosterSlider.GetComponent<UISlider>().value = Mathf.Lerp(_BoostValueFrom, _BoostValue, _BoostLerp);
 		}
