@@ -71,6 +71,13 @@ public class LobbyTests : GameTest
         Assert.Equal("5", Text("Coupons"));
         Engine.Run(1f);
         Assert.Equal("4 : 49", Text("RemainTime"));
+
+        /* the device clock went back 10 s (and a bit): that counts as 10 s charged */
+        Load("MainGame");
+        Game.SetLastCouponRechargeTime(DateTime.Now.AddSeconds(10.5));
+        Load("Lobby");
+        Engine.Run(1f);
+        Assert.Equal("4 : 49", Text("RemainTime"));
     }
 
     [Fact]
@@ -193,6 +200,12 @@ public class LobbyTests : GameTest
         Assert.True(Shown("BoardMaster/Effect") && !Shown("BoardMaster/Info"));
         Run("click BoardMaster/CloseButton");
         Assert.False(popup.IsShowing());
+
+        /* a second level-up plays its effect again before the info */
+        popup.AddMessage("", EMessageType.MESSAGE_LV_UP);
+        Assert.True(Shown("Levelup/Effect") && !Shown("Levelup/Info"));
+        Run("wait 2.1");
+        Assert.True(Shown("Levelup/Info"));
     }
 
     [Fact]

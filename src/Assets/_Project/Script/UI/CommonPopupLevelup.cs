@@ -10,7 +10,7 @@ public class CommonPopupLevelup : CommonPopupSubBase
 	public GameObject		_InfoPopup;
 	public GameObject		_EffectPopup;
 
-	void Start()
+	void ShowEffectPopup()
 	{
 		NGUITools.SetActive(_InfoPopup.gameObject, false);
 		NGUITools.SetActive(_EffectPopup.gameObject, true);
@@ -27,6 +27,7 @@ public class CommonPopupLevelup : CommonPopupSubBase
 	{
 		PlayerData Data = DataManager.GetInstance().GetPlayerData();
 		_CurrentLv.text = (Data.GetStatusData().GetLevel() + 1).ToString();
+		ShowEffectPopup();
 	}
 
 	private void ShowInfoPopup()

@@ -202,7 +202,7 @@ public class StandardPanel : MonoBehaviour
 
 		int addCouponNum = intSeconds / _playCouponRechargeSeconds;
 		DataManager.GetInstance().GetPlayerData().GetGameStatusData().AddPlayCouponNum(addCouponNum);
-		_couponChargeTimer = ((int)seconds % _playCouponRechargeSeconds);
+		_couponChargeTimer = (intSeconds % _playCouponRechargeSeconds);
 
 		Debug.Log("ChargeCouponBySeconds : " + intSeconds + " : " + addCouponNum);
 	}
