@@ -23,11 +23,12 @@ public class CharacterInAirEffect : MonoBehaviour {
 
 		MyTailItemData equippedTail = DataManager.GetInstance().GetMyInventory().GetEquippedTail();
 
-		EffectObjectBase tailLHandEffectObject = _TailPackage.GetLHandEffect(equippedTail._ItemID);
-		EffectObjectBase tailRHandEffectObject = _TailPackage.GetRHandEffect(equippedTail._ItemID);
+		int tailID = equippedTail._ItemID;
+		if( tailID > _TailPackage._EffectsSet.Length - 1 )
+			tailID = _TailPackage._EffectsSet.Length - 1;
 
-		if( equippedTail._ItemID > _TailPackage._EffectsSet.Length - 1 )
-			equippedTail._ItemID  = _TailPackage._EffectsSet.Length - 1;
+		EffectObjectBase tailLHandEffectObject = _TailPackage.GetLHandEffect(tailID);
+		EffectObjectBase tailRHandEffectObject = _TailPackage.GetRHandEffect(tailID);
 
 		if (_LHandName.Length > 0)
 		{

@@ -106,13 +106,13 @@ public class LobbyCharacterController : MonoBehaviour
         // 테일 추가
         if (_TailType != -1)
         {
-            EffectObjectBase lEffect = _TailEffectPackage.GetLHandEffect(_TailType);
-            EffectObjectBase rEffect = _TailEffectPackage.GetRHandEffect(_TailType);
-
             if (_TailType > _TailEffectPackage._EffectsSet.Length - 1)
             {
                 _TailType = _TailEffectPackage._EffectsSet.Length - 1;
             }            
+
+            EffectObjectBase lEffect = _TailEffectPackage.GetLHandEffect(_TailType);
+            EffectObjectBase rEffect = _TailEffectPackage.GetRHandEffect(_TailType);
 
             if (_LHandName.Length > 0)
             {
