@@ -116,6 +116,15 @@ public class RideTests : GameTest
         Assert.Contains("EFFECT_GRINDING", AudioSource.Played);
         Until(() => Shown("Finish/FinishFail"));
         Assert.False(DataManager.GetInstance().GetMyInventory().GetEquippedBoard().IsMaster);
+
+        /* a judge within a second of the last: the last is hidden, the new one shows its full second */
+        CommandEffectPlayer judges = Find<CommandEffectPlayer>("JudgeEffects");
+        judges.PlayEffect(EConfirmJudgeResult.JUDGE_GOOD);
+        Run("wait 0.5");
+        judges.PlayEffect(EConfirmJudgeResult.JUDGE_GREAT);
+        Assert.False(Shown("JudgeEffects/Good"));
+        Run("wait 0.6");
+        Assert.True(Shown("JudgeEffects/Great"));
         Run("wait 3.1");
         Assert.Equal("Result", Engine.SceneName);
     }

@@ -25,6 +25,7 @@ public class CommandEffectPlayer : MonoBehaviour {
 
 	void EnableObject(GameObject GameObj, bool val)
 	{
+		AutoHide();
 		_LastPlayedEffect = GameObj;
 		GameObj.SetActive(val);
 
@@ -35,6 +36,7 @@ public class CommandEffectPlayer : MonoBehaviour {
 		}
 
 		// 닫히는 시간은 임의로 지정해줌. 넉넉하니까.. 큰 상관없음. 그리고 심플 타입의 애니메이션 효과 안먹는 구조임...
+		CancelInvoke("AutoHide");
 		Invoke("AutoHide", 1.0f);
 	}
 
