@@ -41,5 +41,13 @@ public class BootTests : GameTest
         DataManager.ResetInstance();
         Assert.Equal(5678, DataManager.GetInstance().GetPlayerData().GetStatusData().GetBestScore());
         System.IO.Directory.Move(moved, Dir);
+
+        /* corrupt boards and characters files: the defaults are made again */
+        Application.persistentDataPath = Dir;
+        System.IO.File.WriteAllText(Dir + "/Data/MyBoards.dat", "corrupt");
+        System.IO.File.WriteAllText(Dir + "/Data/MyCharacters.dat", "corrupt");
+        DataManager.ResetInstance();
+        Assert.Equal(1, DataManager.GetInstance().GetMyInventory().GetBoardNum());
+        Assert.Equal(1, DataManager.GetInstance().GetMyInventory().GetEquippedCharacter()._ID);
     }
 }

@@ -600,9 +600,17 @@ public class MyCharacterData
             var bf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
             FileStream file = File.Open(_FileName, FileMode.Open);
 
-            _CharacterContainer = (CharacterItemDataContainer)bf.Deserialize(file);
-            file.Close();
-            return true;
+            try
+            {
+                _CharacterContainer = (CharacterItemDataContainer)bf.Deserialize(file);
+                file.Close();
+                return true;
+            }
+            catch
+            {
+                file.Close();
+                return false;
+            }
         }
         
             return false;
@@ -946,7 +954,7 @@ public class MySnowboardData
             catch
             {
                 file.Close();
-                return true;
+                return false;
             }
         }
         return false;
