@@ -1274,7 +1274,7 @@ public class PlayerControl : MonoBehaviour
 
 		if(vHorizontalVelocity.magnitude > fLimit)
 		{
-			vClampedVelocity = _currentVelocity.normalized * fLimit;
+			vClampedVelocity = new Vector3(_currentVelocity.x, 0f, _currentVelocity.z).normalized * fLimit;
 
 			_currentVelocity = new Vector3(vClampedVelocity.x, _currentVelocity.y, vClampedVelocity.z);
 		}
