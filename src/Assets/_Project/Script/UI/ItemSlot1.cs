@@ -13,7 +13,7 @@ public class ItemSlot1 : MonoBehaviour
 		_PlayerData = DataManager.GetInstance().GetPlayerData();
 	}
 
-	void Update()
+	void OnEnable()
 	{
 		for(int i = 0; i < _Nums.Length; i++)
 		{
