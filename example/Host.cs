@@ -45,7 +45,9 @@ public static class Host
         switch (parts[0])
         {
             case "wait":
-                Engine.Run(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture));
+                float seconds;
+                if (!float.TryParse(arg, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out seconds)) return "no number " + arg + "\n";
+                Engine.Run(seconds);
                 return "";
             case "key":
                 /* one or more keys, all pressed in the same frame */

@@ -6,6 +6,7 @@ public class TitleTests : GameTest
     [Fact]
     public void WarningLoadsTitleAfterTwoSecondsAndTitleGoesToLobby()
     {
+        Assert.Equal("no number soon\n", Run("wait soon"));
         Engine.Run(1.9f);
         Assert.Equal("Warning", Engine.SceneName);
         Engine.Run(0.2f);
